@@ -1,0 +1,36 @@
+namespace Books 
+{
+	using System;
+
+	/// <summary>
+	/// JSValidate 的摘要说明。
+	/// </summary>
+	public class JsValidateSrc : System.Web.UI.Page
+	{
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+			 Response.Write ("<font style='font-size:14px;text-align:center;color:black;'>" +  Server.HtmlEncode(Request.QueryString["userName"])  +"</font>");
+		}
+
+		#region Web Form Designer generated code
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: This call is required by the ASP.NET Web Form Designer.
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		///		Required method for Designer support - do not modify
+		///		the contents of this method with the code editor.
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,49 @@
+using System;
+using System.Web;
+using System.Web.SessionState;
+using System.Web.UI;
+using System.Web.UI.WebControls;
+using System.Web.UI.HtmlControls;
+
+namespace Books
+{
+	/// <summary>
+	/// _RegexValidator 的摘要说明。
+	/// </summary>
+	public class _RegexValidator : System.Web.UI.Page
+	{
+		protected System.Web.UI.WebControls.TextBox Txt_name;
+		protected System.Web.UI.WebControls.TextBox Txt_pwd;
+		protected System.Web.UI.WebControls.RegularExpressionValidator Rev_name;
+		protected System.Web.UI.WebControls.Button Btn_submit;
+
+		/// <summary>
+		/// The pattern for the name field lives in the markup, and no validator is declared for
+		/// Txt_pwd.
+		/// </summary>
+		private void Page_Load(object sender, System.EventArgs e)
+		{
+		}
+
+		#region Web 窗体设计器生成的代码
+		override protected void OnInit(EventArgs e)
+		{
+			//
+			// CODEGEN: 该调用是 ASP.NET Web 窗体设计器所必需的。
+			//
+			InitializeComponent();
+			base.OnInit(e);
+		}
+		
+		/// <summary>
+		/// 设计器支持所需的方法 - 不要使用代码编辑器修改
+		/// 此方法的内容。
+		/// </summary>
+		private void InitializeComponent()
+		{    
+			this.Load += new System.EventHandler(this.Page_Load);
+
+		}
+		#endregion
+	}
+}

@@ -1,0 +1,9 @@
+namespace WelmeFen.SupperCore {
+	/// IConfig 
+	/// An standard Config interface.<br>
+	/// <br> Class Hierarchy</br>
+    public interface IConfig {
+        /// Get Company Name
+        string GetCompanyName ();
+    }
+}

@@ -1,0 +1,9 @@
+namespace WelmeFen.NS.News
+{
+	/// <summary>
+	/// 配置接口
+	/// </summary>
+	public interface IConfig
+	{
+	}
+}
