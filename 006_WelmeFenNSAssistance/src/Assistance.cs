@@ -137,7 +137,7 @@ namespace WelmeFen.NS.Assistance
             SqlParameter[] s = new SqlParameter[]{
 		    new SqlParameter("@NewsID",NewsID),
             };
-            this.ExecuteProcedure("Proc_NS_TitlePicture_GetTitlePics", s, out ds);
+            this.ExecuteProcedure("Proc_NS_TitlePicture_GetTitlePics", s, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
 
@@ -177,7 +177,7 @@ namespace WelmeFen.NS.Assistance
             SqlParameter[] s = new SqlParameter[]{
 		    new SqlParameter("@NewsID",NewsID),
             };
-            this.ExecuteProcedure("Proc_NS_ContentPicture_GetContentPics", s, out ds);
+            this.ExecuteProcedure("Proc_NS_ContentPicture_GetContentPics", s, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
 
@@ -229,7 +229,7 @@ namespace WelmeFen.NS.Assistance
             SqlParameter[] s = new SqlParameter[]{
 		    new SqlParameter("@NewsID",NewsID),
             };
-            this.ExecuteProcedure("Proc_NS_Attach_GetAttaches", s, out ds);
+            this.ExecuteProcedure("Proc_NS_Attach_GetAttaches", s, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
 
@@ -281,7 +281,7 @@ namespace WelmeFen.NS.Assistance
             SqlParameter[] s = new SqlParameter[]{
 		    new SqlParameter("@NewsID",newsID),
             };
-            this.ExecuteProcedure("Proc_NS_Comment_GetAllComments", s, out ds);
+            this.ExecuteProcedure("Proc_NS_Comment_GetAllComments", s, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
         #endregion
@@ -381,7 +381,7 @@ namespace WelmeFen.NS.Assistance
             DataSet ds = new DataSet();
             // A null parameter array is passed because the procedure takes no arguments.
             // ExecuteProcedure has to accept null here, and the same holds for GetTypeListAll.
-            this.ExecuteProcedure("Proc_NS_Template_GetTemplateList", null, out ds);
+            this.ExecuteProcedure("Proc_NS_Template_GetTemplateList", null, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
 
@@ -392,7 +392,7 @@ namespace WelmeFen.NS.Assistance
             SqlParameter[] s = new SqlParameter[]{
                 new SqlParameter("@TypeName",TypeName)
                 };
-            this.ExecuteProcedure("Proc_NS_Template_GetTemplateListByTypeName", s, out ds);
+            this.ExecuteProcedure("Proc_NS_Template_GetTemplateListByTypeName", s, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
 
@@ -435,7 +435,7 @@ namespace WelmeFen.NS.Assistance
         public DataTable GetTypeListAll()
         {
             DataSet ds = new DataSet();
-            this.ExecuteProcedure("Proc_NS_Type_GetTypeListAll", null, out ds);
+            this.ExecuteProcedure("Proc_NS_Type_GetTypeListAll", null, ref ds);
             return this.GetTableFromDataSet(ref ds, 0);
         }
 

@@ -47,7 +47,7 @@ namespace WelmeFen.NS.BaseClass
 		{
 			System.Data.SqlClient.SqlParameter[] FinalPrams=MakePagerParams(Prams,true);
 			// Runs the same procedure with @DoCount true; its result fills recordCount.
-			base.ExecuteProcedure(ProcName, FinalPrams, ref recordCount) ;
+			base.ExecuteProcedure(ProcName, FinalPrams, out recordCount) ;
 		}
 
 		/// <summary>

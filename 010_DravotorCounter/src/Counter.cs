@@ -7,6 +7,9 @@ using System.Web.UI.HtmlControls;
 using Dravotor.SuperCore;
 namespace Dravotor.Counter{
     public partial class Counter: System.Web.UI.WebControls.WebControl{
+        private bool isShow;
+        private string sqlConnString = ConfigCore.SqlConnString;
+
         public Counter()
         {
             // Starts hidden; callers must set IsShow to true to show the control.
@@ -38,6 +41,7 @@ namespace Dravotor.Counter{
 
         protected override void RenderContents(HtmlTextWriter writer)
         {
+            if (!isShow) return;
             base.RenderContents(writer);
             // Writes straight to the response, not through writer.
             Page.Response.Write("hello,Counter!");

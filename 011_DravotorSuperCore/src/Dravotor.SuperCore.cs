@@ -201,6 +201,12 @@ public class WCCore : System.Web.UI.UserControl, IWCCore {
     public void PopMsgNew(string message) => PopMsgNew(message, "Login.aspx");
 }
 
+public interface IBizCore {
+}
+
+public interface IConfigCore {
+}
+
 public interface IDataCore {
     void OpenConn();
     void CloseConn();

@@ -59,7 +59,7 @@ namespace WelmeFen.NS.News
 						new SqlParameter("@Words",length)
 					};
 			int result2 = 0;
-			ExecuteProcedure("Proc_NS_News_InsertNews", param, ref result2);//可以利用result2来做成功或者失败的返回值
+			ExecuteProcedure("Proc_NS_News_InsertNews", param, out result2);//可以利用result2来做成功或者失败的返回值
 			return result2;
 		}
 		
@@ -90,7 +90,7 @@ namespace WelmeFen.NS.News
 					new SqlParameter("@Grade",Grade)
 				};
 			int result=0;
-			ExecuteProcedure("Proc_NS_News_UpdateNews",param,ref result);
+			ExecuteProcedure("Proc_NS_News_UpdateNews",param,out result);
 			return result;
 		}
 
@@ -112,7 +112,7 @@ namespace WelmeFen.NS.News
 					new SqlParameter("@Grade",Grade)
 				};
 			int result=0;
-			ExecuteProcedure("Proc_NS_Passed_PassNews",param,ref result);
+			ExecuteProcedure("Proc_NS_Passed_PassNews",param,out result);
 			return result;
 		}
 
@@ -131,7 +131,7 @@ namespace WelmeFen.NS.News
 					new SqlParameter("@Url",Url)
 				};
 			int result=0;
-			ExecuteProcedure("Proc_NS_Passed_RefreshNews",param,ref result);
+			ExecuteProcedure("Proc_NS_Passed_RefreshNews",param,out result);
 			return result;
 		}
 
@@ -143,7 +143,7 @@ namespace WelmeFen.NS.News
 					new SqlParameter("@UserID",UserID)
 				};
 			int result=0;
-			ExecuteProcedure("Proc_NS_IsDel_DelNews",param,ref result);
+			ExecuteProcedure("Proc_NS_IsDel_DelNews",param,out result);
 			return result;
 		}
 
@@ -159,7 +159,7 @@ namespace WelmeFen.NS.News
 					new SqlParameter("@NewsID",NewsID)
 				};
 			int result=0;
-			ExecuteProcedure("Proc_NS_IsDel_RestoreNews",param,ref result);
+			ExecuteProcedure("Proc_NS_IsDel_RestoreNews",param,out result);
 			return result;
 		}
 
@@ -175,7 +175,7 @@ namespace WelmeFen.NS.News
 				new SqlParameter("@NewsID",NewsID)
 			};
 			int result=0;
-			ExecuteProcedure("Proc_NS_News_DeleteNews",param,ref result);
+			ExecuteProcedure("Proc_NS_News_DeleteNews",param,out result);
 			return result;
 		}
 				

@@ -10,6 +10,8 @@ using WelmeFen.NS.News;
 using WelmeFen.NS.BaseClass;
 using WelmeFen.NS.News.Import;
 using WelmeFen.NS.Assistance;
+using Business = WelmeFen.NS.News.Business;
+using Config = WelmeFen.NS.News.Config;
 
 namespace WelmeFen.NS.Web.Manage
 {

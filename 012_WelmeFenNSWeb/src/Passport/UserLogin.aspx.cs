@@ -12,6 +12,7 @@ using WelmeFen.NS.News;
 using WelmeFen.NS.News.Import;
 using WelmeFen.NS.Assistance;
 using WelmeFen.MyControls.Login;
+using Config = WelmeFen.NS.News.Config;
 
 namespace WelmeFen.NS.Web.Passport
 {

@@ -5,6 +5,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.HtmlControls;
 using WelmeFen.SupperCore;
 using WelmeFen.NS.News;
+using Data = WelmeFen.NS.News.Data;
 
 namespace WelmeFen.NS.Web.UserControls
 {

@@ -22,7 +22,7 @@ namespace WelmeFen.NS.News.Import
                 new SqlParameter("@userName",userName)
             };
             int result = 0;
-            ExecuteProcedure("Proc_NS_User_ForbiddenUser", param, ref result);
+            ExecuteProcedure("Proc_NS_User_ForbiddenUser", param, out result);
             return result;
         }
 

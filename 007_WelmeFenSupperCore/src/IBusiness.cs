@@ -1,0 +1,6 @@
+namespace WelmeFen.SupperCore {
+	/// IBusiness 
+	/// An standard Business interface.<br>
+    public interface IBusiness {
+    }
+}

@@ -1,0 +1,6 @@
+namespace WelmeFen.NS.BaseClass
+{
+	public interface IBizCore
+	{
+	}
+}
