@@ -5,6 +5,8 @@
 #   ./run.sh news [端口]        新闻系统站点（默认 8082），含数据库
 #   ./run.sh examples [端口]    控件示例站点（默认 8083），含数据库
 #   ./run.sh test               编译，启动数据库与三个站点，跑全部测试，再全部停掉
+#   ./run.sh db                 只启动数据库（MariaDB 与 SQL Server 替身），直到停止
+#   ./run.sh serve 名 根目录 端口  只启动一个站点（不编译、不启动数据库），直到停止
 set -u
 cd "$(dirname "$0")"
 TOP=$PWD
@@ -105,6 +107,8 @@ case "${1:-}" in
 	books) site books 004_Books/src "${2:-8081}" ;;
 	news) site news 012_WelmeFenNSWeb/src "${2:-8082}" ;;
 	examples) site examples examples "${2:-8083}" ;;
+	db) start_db; echo "db: 127.0.0.1:1433"; wait ;;
+	serve) start_site "$2" "$3" "$4"; wait ;;
 	test)
 		build
 		dotnet build tests -nologo -v q -clp:ErrorsOnly || exit 1
@@ -115,5 +119,5 @@ case "${1:-}" in
 		[ -d examples ] && start_site examples examples 8083
 		mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -parallel none
 		;;
-	*) sed -n '2,7p' "$0"; exit 2 ;;
+	*) sed -n '2,9p' "$0"; exit 2 ;;
 esac

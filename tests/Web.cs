@@ -10,9 +10,9 @@ namespace Tests {
 	/// 一个浏览器会话：保存 Cookie，回发时带上上一页的隐藏字段（__VIEWSTATE、__EVENTVALIDATION 等）
 	/// </summary>
 	public class Web {
-		public const string Books = "http://127.0.0.1:8081/";
-		public const string News = "http://127.0.0.1:8082/";
-		public const string Examples = "http://127.0.0.1:8083/";
+		public static readonly string Books = Environment.GetEnvironmentVariable ( "BOOKS_URL" ) ?? "http://127.0.0.1:8081/";
+		public static readonly string News = Environment.GetEnvironmentVariable ( "NEWS_URL" ) ?? "http://127.0.0.1:8082/";
+		public static readonly string Examples = Environment.GetEnvironmentVariable ( "EXAMPLES_URL" ) ?? "http://127.0.0.1:8083/";
 
 		public readonly CookieContainer Cookies = new CookieContainer ();
 		readonly HttpClient client;
