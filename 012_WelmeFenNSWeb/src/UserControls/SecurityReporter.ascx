@@ -1,0 +1,1 @@
+<%@ Control Language="c#" AutoEventWireup="false" Inherits="WelmeFen.NS.Web.UserControls.SecurityReporter" %>
