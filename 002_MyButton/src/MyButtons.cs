@@ -37,9 +37,9 @@ namespace MyButton
             base.AddAttributesToRender(writer);
             writer.AddAttribute(HtmlTextWriterAttribute.Type,"Submit");//type  type=”submit”||type=”image”||type=”button”
             writer.AddAttribute(HtmlTextWriterAttribute.Value, MyText);
-            // The name must equal ClientID so the posted key matches this control and the page
+            // The name must equal UniqueID so the posted key matches this control and the page
             // routes the postback to RaisePostBackEvent.
-            writer.AddAttribute(HtmlTextWriterAttribute.Name, this.ClientID);
+            writer.AddAttribute(HtmlTextWriterAttribute.Name, this.UniqueID);
             writer.AddAttribute(HtmlTextWriterAttribute.Id, this.ClientID);
         }
 
