@@ -8,7 +8,7 @@ namespace TestPage
 		{
 			//读出Cookies信息
 			//读出后先要将读出的数据转到string类型中，才可使用
-			string theValue = Request.Cookies[0].Value;
+			string theValue = Request.Cookies["UserInfo"].Value;
 			Response.Write (theValue);
 			
 			//Cookies信息写在客户端机器上的文件中

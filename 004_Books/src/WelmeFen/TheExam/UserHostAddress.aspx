@@ -1,0 +1,6 @@
+<%@ Page language="c#" Inherits="WelmeFen.TheExam.UserHostAddress" AutoEventWireup="false" %>
+<html>
+<head><title>UserHostAddress</title></head>
+<body>
+</body>
+</html>

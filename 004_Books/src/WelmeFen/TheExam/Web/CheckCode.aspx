@@ -1,0 +1,1 @@
+<%@ Page language="c#" Inherits="WelmeFen.TheExam.Web.CheckCode" AutoEventWireup="false" %>

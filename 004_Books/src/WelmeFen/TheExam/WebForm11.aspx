@@ -1,0 +1,6 @@
+<%@ Page language="c#" Inherits="WelmeFen.TheExam.WebForm11" AutoEventWireup="false" %>
+<html>
+<head><title>WebForm11</title></head>
+<body>
+</body>
+</html>
