@@ -355,7 +355,7 @@ namespace WelmeFen.NS.News
 			// 替换模板
 
 			#region 保存文件
-			string Day = System.DateTime.Today.ToShortDateString();
+			string Day = System.DateTime.Today.ToString("yyyy-MM-dd");//日期作一级目录名，不能含“/”
 			string FilePath = HttpContext.Current.Server.MapPath("../Files/") + Day + "\\";
 			if (!Directory.Exists(FilePath))//如果不存在，创建该目录,写法与目前一致
 				Directory.CreateDirectory(FilePath);
