@@ -1,0 +1,37 @@
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SqlClient;
+using Xunit;
+
+namespace Tests.Examples {
+	public class ExamplesTests {
+		[Fact]
+		public void MyButtons_PostBack_RaisesMyClick () {
+			var web = new Web ();
+			web.Get ( Web.Examples + "MyButtons.aspx" );
+			Assert.Contains ( "value=\"点我\"" , web.Html );
+			Assert.DoesNotContain ( "触发了 MyClick 事件" , web.Html );
+			web.Post ( null , "MyButtons1" );
+			Assert.Contains ( "<span id=\"lbl_msg\">触发了 MyClick 事件</span>" , web.Html );
+		}
+
+		[Fact]
+		public void LoginUI_RendersForm_WithSubmitButtonText () {
+			var web = new Web ();
+			web.Get ( Web.Examples + "LoginUI.aspx" );
+			Assert.Contains ( "name=\"LoginUI1:UserName\"" , web.Html );
+			Assert.Contains ( "type=\"Password\"" , web.Html );
+			Assert.Contains ( "value=\"登录\"" , web.Html );
+		}
+
+		[Fact]
+		public void Counter_ShownOnlyWhenIsShow_AndPopMsgAlerts () {
+			var web = new Web ();
+			web.Get ( Web.Examples + "Counter.aspx" );
+			Assert.Contains ( "<span id=\"Counter1\"></span>" , web.Html );
+			web.Post ( null , "btn_show" );
+			Assert.Contains ( "<span id=\"Counter1\">hello,Counter!</span>" , web.Html );
+			Assert.Contains ( "<script>alert('计数器已显示');</script>" , web.Html );
+		}
+	}
+}
