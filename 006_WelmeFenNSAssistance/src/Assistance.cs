@@ -292,33 +292,57 @@ namespace WelmeFen.NS.Assistance
         //添加某投稿类型的收费信息
         public int AddPayForType(String money, String typeID, String grade)
         {
-            // The fee methods return 0 or null without touching the database, so callers cannot
-            // tell a zero result from a call that was never made.
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@money",money),
+                new SqlParameter("@typeID",typeID),
+                new SqlParameter("@grade",grade)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_TypeMoney_AddPayForType", s, out rtn);
+            return rtn;
         }
 
         //删除投稿类型收费信息
         public int DeletePayOfType(string typemoneyID)
         {
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@typemoneyID",typemoneyID)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_TypeMoney_DeletePayOfType", s, out rtn);
+            return rtn;
         }
 
         //修改投稿类型收费信息
         public int UpdatePayOfType(string typemoneyID, string money)
         {
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@typemoneyID",typemoneyID),
+                new SqlParameter("@money",money)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_TypeMoney_UpdatePayOfType", s, out rtn);
+            return rtn;
         }
 
-        //获取投稿收费信息列表
+        //获取投稿收费信息列表（两个时间之间审核通过的稿件，每个作者的稿件数与稿费）
         public DataTable GetUsersFeeList(String fromTime, String toTime)
         {
-            return null;
+            DataSet ds = new DataSet();
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@fromTime",fromTime),
+                new SqlParameter("@toTime",toTime)
+            };
+            this.ExecuteProcedure("Proc_NS_TypeMoney_GetUsersFeeList", s, ref ds);
+            return this.GetTableFromDataSet(ref ds, 0);
         }
 
         //获取各种投稿类型的收费信息列表
         public DataTable GetPayForEachType()
         {
-            return null;
+            DataSet ds = new DataSet();
+            this.ExecuteProcedure("Proc_NS_TypeMoney_GetPayForEachType", null, ref ds);
+            return this.GetTableFromDataSet(ref ds, 0);
         }
 
         
@@ -328,27 +352,45 @@ namespace WelmeFen.NS.Assistance
         //删除字符串两端回车符号
         public string OurTrim(string txt)
         {
-            // The text helpers always return null, whatever txt is given.
-            return null;
+            return txt.Trim('\r', '\n');
         }
-        //去除字符串前后空格
+        //去除字符串前后的标签，取标签中的文字
         public string OurRespace(string txt)
         {
-            return null;
+            if (txt.IndexOf('<') >= 0)
+            {
+                int idx = txt.IndexOf(">");
+                txt = txt.Substring(idx + 1, txt.Length - idx - 1);
+                idx = txt.IndexOf("<");
+                if (idx <= 0) return txt;
+                txt = txt.Substring(0, idx);
+            }
+            return txt;
         }
 
         /// <summary>
-        /// ltxt and rtxt are passed by ref but are never assigned here, so callers keep the values
-        /// they passed in.
+        /// 取标签中的文字，前面的标签放入ltxt，后面的标签放入rtxt
         /// </summary>
         public string OurRespace(string txt, ref string ltxt, ref string rtxt)
         {
-            return null;
+            if (txt.IndexOf('<') >= 0)
+            {
+                int idx = txt.IndexOf(">");
+                if (idx <= 0) return txt;
+                ltxt = txt.Substring(0, idx + 1);
+                txt = txt.Substring(idx + 1, txt.Length - idx - 1);
+                idx = txt.IndexOf("<");
+                if (idx <= 0) return txt;
+                rtxt = txt.Substring(idx, txt.Length - idx);
+                txt = txt.Substring(0, idx);
+            }
+            return txt;
         }
 
+        //时间只留月日，如(2-14)
         public string TrimTime(string txt)
         {
-            return null;
+            return "(" + Convert.ToDateTime(txt).ToString("M-d") + ")";
         }
 
         #endregion
@@ -371,8 +413,12 @@ namespace WelmeFen.NS.Assistance
         //删除某模板
         public int DeleteTemplate(string TemplateID)
         {
-            // No procedure is called, so templates are never deleted and 0 is always returned.
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@TemplateID",TemplateID)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_Template_DeleteTemplate", s, out rtn);
+            return rtn;
         }
 
         //获取所有模板
@@ -399,8 +445,13 @@ namespace WelmeFen.NS.Assistance
         //通过模板名称获取模板路径
         public string GetPathByTemplateName(string TemplateName)
         {
-            // Looking up a path by template name always yields null.
-            return null;
+            // 输出参数放在最后，ExecuteProcedure 返回它的值；没有该模板时为 null
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@TemplateName",TemplateName),
+                new SqlParameter("@TemplatePath",SqlDbType.NVarChar,255)
+            };
+            s[1].Direction = ParameterDirection.Output;
+            return this.ExecuteProcedure("Proc_NS_Template_GetPathByTemplateName", s) as string;
         }
 
         #endregion
@@ -421,14 +472,24 @@ namespace WelmeFen.NS.Assistance
         //删除某栏目
         public int DeleteType(string ID)
         {
-            // DeleteType and UpdateType leave the database unchanged and return 0.
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@typeID",ID)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_Type_DeleteType", s, out rtn);
+            return rtn;
         }
 
         //修改某栏目
         public int UpdateType(string ID, string Name)
         {
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@typeID",ID),
+                new SqlParameter("@typeName",Name)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_Type_UpdateType", s, out rtn);
+            return rtn;
         }
 
         //获取全部栏目
@@ -442,8 +503,12 @@ namespace WelmeFen.NS.Assistance
         //通过栏目名称获取栏目ID
         public string GetTypeIDByTypeName(string typeName)
         {
-            // Lookup by type name always yields null.
-            return null;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@typeName",typeName)
+                };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_Type_GetTypeIDByTypeName", s, out rtn);
+            return rtn.ToString();
         }
         #endregion
 
@@ -480,9 +545,13 @@ namespace WelmeFen.NS.Assistance
         //通过用户ID获取用户名
         public string GetUserNameByUserID(string userID)
         {
-            // This always returns null, while the reverse lookup GetUserIDByUserName does query
-            // the database.
-            return null;
+            // 输出参数放在最后，ExecuteProcedure 返回它的值；没有该用户时为 null
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@userID",userID),
+                new SqlParameter("@userName",SqlDbType.NVarChar,50)
+                };
+            s[1].Direction = ParameterDirection.Output;
+            return this.ExecuteProcedure("Proc_NS_User_GetUserNameByUserID", s) as string;
         }
 
         //通过用户名获取用户ID
@@ -502,14 +571,27 @@ namespace WelmeFen.NS.Assistance
         //修改用户密码
         public int UpdateUserPwd(string userID, string oldPwd, string userPwd)
         {
-            // UpdateUserPwd and SetUserPwd change nothing and return 0.
-            return 0;
+            // 旧密码不对时不修改，返回 0
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@userID",userID),
+                new SqlParameter("@oldPwd",oldPwd),
+                new SqlParameter("@userPwd",userPwd)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_User_UpdateUserPwd", s, out rtn);
+            return rtn;
         }
 
         //设置用户密码
         public int SetUserPwd(string userID, string userPwd)
         {
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@userID",userID),
+                new SqlParameter("@userPwd",userPwd)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_User_SetUserPwd", s, out rtn);
+            return rtn;
         }
         //判断用户登陆信息
         public int UserLogin(string userName, string userPwd)
@@ -542,13 +624,25 @@ namespace WelmeFen.NS.Assistance
         //设置用户姓名和邮箱信息
         public int SetUserInfo(string userID, string userName, string userEmail)
         {
-            // SetUserInfo and SetUserName change nothing and return 0.
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@userID",userID),
+                new SqlParameter("@userName",userName),
+                new SqlParameter("@userEmail",userEmail)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_User_SetUserInfo", s, out rtn);
+            return rtn;
         }
         //设置用户姓名
         public int SetUserName(string userID, string userName)
         {
-            return 0;
+            SqlParameter[] s = new SqlParameter[]{
+                new SqlParameter("@userID",userID),
+                new SqlParameter("@userName",userName)
+            };
+            int rtn;
+            this.ExecuteProcedure("Proc_NS_User_SetUserName", s, out rtn);
+            return rtn;
         }
         #endregion
 

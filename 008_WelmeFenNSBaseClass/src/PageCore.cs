@@ -22,7 +22,7 @@ namespace WelmeFen.NS.BaseClass {
 			return;
 		}
 		public string GetCurrentUrl() {
-			return null;
+			return HttpContext.Current.Request.Url.ToString();
 		}
 		#endregion
 	}
