@@ -344,7 +344,8 @@ namespace WelmeFen.NS.News
 				new SqlParameter("@isPass",IsPass),
 				new SqlParameter("@isInRecycle",IsInRecycle)
 			};			
-			return GetPageData("Proc_NS_News_FullDataBaseSearch",param).Table;
+			DataView dv=GetPageData("Proc_NS_News_FullDataBaseSearch",param);
+			return (dv==null?null:dv.Table);
 		}
 
 		public DataTable FullDataBaseSearchNotInRecyle(string KeyWords,string TypeName,bool IsPass)
