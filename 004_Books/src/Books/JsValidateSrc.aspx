@@ -1,0 +1,1 @@
+<%@ Page language="c#" Inherits="Books.JsValidateSrc" AutoEventWireup="false" %>
