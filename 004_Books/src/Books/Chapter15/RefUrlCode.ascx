@@ -1,0 +1,1 @@
+<%@ Control language="c#" Inherits="Books.Chapter15.RefUrlCode" AutoEventWireup="false" %>
