@@ -37,6 +37,7 @@ namespace Books
 		private void InitializeComponent()
 		{
 			this.btn_submit.Click += new System.EventHandler(this.btn_submit_PopMsg);
+			this.btn_submit.Click += new System.EventHandler(this.btn_submit_myOnClick);
 			this.Load += new System.EventHandler(this.Page_Load);
 
 		}
