@@ -14,6 +14,7 @@ namespace Books
 
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if(!IsPostBack)
 			for(int i = 0; i < 50; i++)
 				ddl_sites.Items.Add("程序添加的第" + i + "个列表项目");
 		}

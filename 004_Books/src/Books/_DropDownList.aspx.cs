@@ -21,6 +21,7 @@ namespace Books
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
+			if( !IsPostBack )
 			for( int i = 1;i <= 12;i++ )
 				this.Ddl_main.Items.Add( new System.Text.StringBuilder( "第"+i.ToString()+"月" ).ToString() );
 		}

@@ -23,11 +23,13 @@ namespace Books
 		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-			this.Lb_main.SelectionMode = ListSelectionMode.Multiple;
-			// Fill only on the first request. View state keeps the 12 items, and refilling would
-			// duplicate them.
+			// Fill only on the first request. View state keeps the 12 items and the chosen mode;
+			// refilling would duplicate them, and setting Multiple again would undo 单选模式.
 			if( !IsPostBack )
+			{
+				this.Lb_main.SelectionMode = ListSelectionMode.Multiple;
 				this.BindListBox();
+			}
 		}
 
 		private void BindListBox()
@@ -51,8 +53,6 @@ namespace Books
 		{
 			if( this.Rbl_Choose.SelectedIndex == -1 )
 				return;
-			// Change events run after Page_Load, so this choice overrides the Multiple set there,
-			// but only for this request.
 			if( this.Rbl_Choose.SelectedValue == "单选模式" )
 				this.Lb_main.SelectionMode = ListSelectionMode.Single;
 			else if( this.Rbl_Choose.SelectedValue == "多选模式" )
