@@ -49,6 +49,11 @@ namespace Books
 		{
 			if (Lb_ope.SelectedIndex==-1)	return;		//返回-1表示没有项被选中
 
+			//先恢复默认的类型、运算符与比较控件，不沿用上一次选择留下的设置
+			Cv_main.Type=System.Web.UI.WebControls.ValidationDataType.Integer;
+			Cv_main.Operator=System.Web.UI.WebControls.ValidationCompareOperator.Equal;
+			Cv_main.ControlToCompare="";
+
 			if (Lb_ope.SelectedValue.CompareTo ("相等")==0) 
 			{
 				Cv_main.Operator=System.Web.UI.WebControls.ValidationCompareOperator.Equal;

@@ -60,6 +60,10 @@ namespace Books
 			// match nothing.
 			if( this.Lb_ope.SelectedIndex == -1 )
 				return;
+			// 先恢复默认的类型、运算符与比较控件，不沿用上一次选择留下的设置
+			this.Cv_main.Type = ValidationDataType.Integer;
+			this.Cv_main.Operator = ValidationCompareOperator.Equal;
+			this.Cv_main.ControlToCompare = "";
 			if( this.Lb_ope.SelectedValue == "相等" )
 			{
 				// The message shown is the opposite of the operator, because a validator shows its
@@ -106,16 +110,12 @@ namespace Books
 			}
 			if( this.Lb_ope.SelectedValue == "数据类型验证" )
 			{
-				// Type stays Date after this branch until something resets it, which also affects
-				// later ordered comparisons.
 				this.Cv_main.Operator = ValidationCompareOperator.DataTypeCheck;
 				this.Cv_main.Type = ValidationDataType.Date;
 				this.Cv_main.Text = "日期格式错误!";
 			}
 			if( this.Lb_ope.SelectedValue == "和32比较" )
 			{
-				// This keeps ControlToCompare from any earlier choice, and a set ControlToCompare
-				// takes priority over ValueToCompare.
 				this.Cv_main.ValueToCompare = "32";
 				this.Cv_main.Text = "不等于32!";
 			}
