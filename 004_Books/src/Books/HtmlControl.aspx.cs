@@ -41,7 +41,7 @@ namespace Books
 		/// </summary>
 		private void InitializeComponent()
 		{    
-
+			this.Load += new System.EventHandler(this.Page_Load);
 		}
 		#endregion
 	}
