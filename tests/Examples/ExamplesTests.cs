@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Data;
 using System.Data.SqlClient;
 using Xunit;
@@ -32,6 +33,17 @@ namespace Tests.Examples {
 			web.Post ( null , "btn_show" );
 			Assert.Contains ( "<span id=\"Counter1\">hello,Counter!</span>" , web.Html );
 			Assert.Contains ( "<script>alert('计数器已显示');</script>" , web.Html );
+		}
+
+		[Fact]
+		public void SuperCoreData_ExecuteProcedure_ReturnValueAndDataSet () {
+			var data = new Dravotor.SuperCore.Data ( "Data Source=localhost;Initial Catalog=NewsSystem;User=sa;Password=;" );
+			int rtn;
+			data.ExecuteProcedure ( "Proc_NS_User_IsExistsUser" , new SqlParameter[] { new SqlParameter ( "@userName" , "admin" ) } , out rtn );
+			Assert.Equal ( 1 , rtn );
+			var ds = new DataSet ();
+			data.ExecuteProcedure ( "Proc_NS_Type_GetTypeListAll" , null , ref ds );
+			Assert.Contains ( ds.Tables[0].Rows.Cast<DataRow> () , r => (string) r["TypeName"] == "国际新闻" );
 		}
 	}
 }
