@@ -318,7 +318,7 @@ namespace WelmeFen.NS.News
 
 			#region 构造Attachments
 			string Attachments = null;
-			string AttachPath = "../attaches/";
+			string AttachPath = "../Attaches/";
 			dt = myData.GetAttaches(this.NewsID);
 			if (dt != null)
 			{
