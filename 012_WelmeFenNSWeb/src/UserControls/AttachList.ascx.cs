@@ -51,8 +51,7 @@ namespace WelmeFen.NS.Web.UserControls
 		public void BindData()
 		{
 			DataTable dt=new Assistance.Data().GetAttaches(this.NewsID);
-			if (dt!=null)
-				this.BindData(dt.DefaultView);
+			this.BindData(dt==null?null:dt.DefaultView);//删去最后一个附件后列表也要清空
 		}
 		
 		public void BindData(DataView dv)
