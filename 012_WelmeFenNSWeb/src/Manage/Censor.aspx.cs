@@ -240,11 +240,13 @@ namespace WelmeFen.NS.Web.Manage
 				this.btnRefresh.Visible=false;
 			}
 
+			AspNetPager1.CurrentPageIndex=1;//列表换了，从第一页列起
 			BindData();
 		}
 
 		private void drplst_Type_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
+			AspNetPager1.CurrentPageIndex=1;//列表换了，从第一页列起
 			BindData();
 		}
 
@@ -271,11 +273,13 @@ namespace WelmeFen.NS.Web.Manage
 				this.btn_restore.Visible=false;
 			}
 
+			AspNetPager1.CurrentPageIndex=1;//列表换了，从第一页列起
 			BindData();
 		}
 
 		private void btn_Search_Click(object sender, System.EventArgs e)
 		{
+			AspNetPager1.CurrentPageIndex=1;//列表换了，从第一页列起
 			BindData();
 		}
 
