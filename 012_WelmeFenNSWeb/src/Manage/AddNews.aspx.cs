@@ -433,7 +433,7 @@ namespace WelmeFen.NS.Web.Manage
 			Data data=new Data();
 			string	strId		=	(new WelmeFen.NS.News.Data().Add(strTypeName,strUserId,strTemplateName,strTitle,strContent,strKeywords,strFrom)).ToString();
 			if(strId=="-1")
-				this.PopMsgNew("数据库注册新闻失败.","AddNews.aspx.cs");
+				this.PopMsgNew("数据库注册新闻失败.","AddNews.aspx");
 			else
 			{
 				if(this.ViewState["TitlePic"]!=null)
