@@ -307,6 +307,7 @@ namespace SqlServerStandIn {
 				p.Value = p.Type.ReadValue ( r );
 				ps.Add ( p );
 			}
+			lastSql = "RPC " + name;
 			if ( name == null )
 				throw new StandInException ( 50000 , "替身只支持 sp_executesql 与存储过程的 RPC" );
 			if ( string.Equals ( name , "sp_executesql" , StringComparison.OrdinalIgnoreCase ) )
