@@ -222,10 +222,14 @@ namespace Tests.News {
 			var k = Unique ();
 			var id = AddByData ( type , "标题" + k , k );
 			var a = new WelmeFen.NS.Assistance.Data ();
+			a.SetTitlePic ( id , a.AddTitlePic ( "0" , "标题图" + k , k + ".jpg" ).ToString () );
+			a.SetContentPic ( id , a.AddContentPic ( "0" , "正文图" + k , k + ".jpg" ).ToString () );
 			a.SetAttach ( id , a.AddAttach ( "0" , "附件" + k , k + ".txt" ).ToString () );
 			web.Get ( Web.News + "Manage/ShowNews.aspx?ID=" + id );
 			Assert.Contains ( "<span id=\"lbl_Title\">标题" + k + "</span>" , web.Html );
 			Assert.Contains ( "<span id=\"lbl_Grade\">未审核</span>" , web.Html );
+			Assert.Contains ( "src='../Files/TitlePicture/" + k + ".jpg'" , web.Html );
+			Assert.Contains ( "src='../Files/ContentPics/" + k + ".jpg'" , web.Html );
 			Assert.Contains ( "附件" + k , web.Html );
 			var delete = Regex.Match ( web.Html , "__doPostBack\\(&#39;([^&]*lbDelete)&#39;" ).Groups[1].Value;
 			web.Post ( null , target: delete );
