@@ -7,7 +7,7 @@
 	<asp:DropDownList id="ddl_Type" runat="server"></asp:DropDownList>
 	<input id="txtKeywords" type="text" runat="server">
 	<asp:ImageButton id="btnSearch" runat="server" AlternateText="搜索"></asp:ImageButton>
-	<asp:DataList id="DataList1" runat="server">
+	<asp:DataList id="DataList1" runat="server" EnableViewState="false">
 		<ItemTemplate>
 			<a target="_blank" href='../Files/<%# DataBinder.Eval(Container.DataItem,"NewsUrl") %>'><%# Trim(DataBinder.Eval(Container.DataItem,"NewsTitle").ToString(),30) %></a>
 			<%# DataBinder.Eval(Container.DataItem,"NewsDate") %>
