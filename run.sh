@@ -117,7 +117,7 @@ case "${1:-}" in
 		start_site books 004_Books/src 8081
 		start_site news 012_WelmeFenNSWeb/src 8082
 		[ -d examples ] && start_site examples examples 8083
-		mono "$HOME/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -parallel none "${@:2}" | tee "$RUN/xunit.log"
+		mono "$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -parallel none "${@:2}" | tee "$RUN/xunit.log"
 		rc=${PIPESTATUS[0]}
 		# 总结行：N passed, N failed
 		sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\).*/\1 \2 \3/p' "$RUN/xunit.log" |
