@@ -20,6 +20,23 @@ namespace Tests {
 		public string Html;
 		public HttpResponseMessage Response;
 
+		/// <summary>
+		/// 测试插入的名字用的唯一后缀
+		/// </summary>
+		public static string Unique () {
+			return Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
+		}
+
+		/// <summary>
+		/// 经 Passport/UserLogin.aspx 登陆新闻系统；preview 为登陆后要去的页（PreViewPage）
+		/// </summary>
+		public static Web NewsLogin ( string name , string pwd , string preview = null ) {
+			var web = new Web ();
+			web.Get ( News + "Passport/UserLogin.aspx" + ( preview == null ? "" : "?PreViewPage=" + News + preview ) );
+			web.Post ( new Dictionary<string , string> { { "Login1:UserName" , name } , { "Login1:UserPwd" , pwd } } , target: "Login1" , argument: "Login" );
+			return web;
+		}
+
 		public Web ( bool follow = true ) {
 			client = new HttpClient ( new HttpClientHandler { CookieContainer = Cookies , AllowAutoRedirect = follow } );
 			client.Timeout = TimeSpan.FromSeconds ( 60 );

@@ -20,7 +20,7 @@ namespace Tests.Books {
 
 		[Fact]
 		public void DataGrids_PagesEditsUpdatesCancelsAndDeletesAuthors () {
-			var name = "T" + Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
+			var name = "T" + Web.Unique ();
 			using ( var conn = new SqlConnection ( "Data Source=localhost;Initial Catalog=pubs;User=sa;Password=;" ) ) {
 				conn.Open ();
 				var comm = new SqlCommand ( "Insert Into authors (au_id,au_lname,au_fname) Values (@id,@name,'F')" , conn );
@@ -48,7 +48,7 @@ namespace Tests.Books {
 
 		[Fact]
 		public void Msg_NewMessage_AdminReply_EditUpdateDelete () {
-			var name = "M" + Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
+			var name = "M" + Web.Unique ();
 			var web = new Web ();
 			web.Get ( Web.Books + "Books/Reply.aspx" );
 			web.Post ( new Dictionary<string , string> { { "txt_name" , name } , { "txt_content" , "新留言" } } , "Btn_new" );

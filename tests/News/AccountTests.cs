@@ -10,34 +10,23 @@ namespace Tests.News {
 	/// 登陆、添加用户、用户管理、各级权限
 	/// </summary>
 	public class AccountTests {
-		static string Unique () {
-			return Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
-		}
-
-		static Web Login ( string name , string pwd , string preview = null ) {
-			var web = new Web ();
-			web.Get ( Web.News + "Passport/UserLogin.aspx" + ( preview == null ? "" : "?PreViewPage=" + Web.News + preview ) );
-			web.Post ( new Dictionary<string , string> { { "Login1:UserName" , name } , { "Login1:UserPwd" , pwd } } , target: "Login1" , argument: "Login" );
-			return web;
-		}
-
 		/// <summary>
 		/// 不经页面直接加一个用户（密码 pwd）
 		/// </summary>
 		static string NewUser ( string access ) {
-			var name = "u" + Unique ();
+			var name = "u" + Web.Unique ();
 			new WelmeFen.NS.Assistance.Data ().RegisterNewUser ( name , "昵称" , FormsAuthentication.HashPasswordForStoringInConfigFile ( "pwd" , "md5" ) , "" , access );
 			return name;
 		}
 
 		[Fact]
 		public void UserLogin_EachAnswer_SessionAndRedirect_Clear () {
-			Assert.Contains ( "用户不存在。" , Login ( "u" + Unique () , "pwd" ).Html );
-			Assert.Contains ( "密码错误。" , Login ( "admin" , "pwd" ).Html );
-			Assert.Contains ( "对不起,您不允许登陆！" , Login ( NewUser ( "3" ) , "pwd" ).Html );
-			Assert.Contains ( "用户名含有非法信息！" , Login ( "ad min" , "admin" ).Html );
-			Assert.EndsWith ( "/Manage/Default.aspx" , Login ( "admin" , "admin" ).Url );
-			Assert.Contains ( "您好,admin!<br>您的身份是:系统管理员" , Login ( "admin" , "admin" , "Manage/Welcome.aspx" ).Html );
+			Assert.Contains ( "用户不存在。" , Web.NewsLogin ( "u" + Web.Unique () , "pwd" ).Html );
+			Assert.Contains ( "密码错误。" , Web.NewsLogin ( "admin" , "pwd" ).Html );
+			Assert.Contains ( "对不起,您不允许登陆！" , Web.NewsLogin ( NewUser ( "3" ) , "pwd" ).Html );
+			Assert.Contains ( "用户名含有非法信息！" , Web.NewsLogin ( "ad min" , "admin" ).Html );
+			Assert.EndsWith ( "/Manage/Default.aspx" , Web.NewsLogin ( "admin" , "admin" ).Url );
+			Assert.Contains ( "您好,admin!<br>您的身份是:系统管理员" , Web.NewsLogin ( "admin" , "admin" , "Manage/Welcome.aspx" ).Html );
 			var web = new Web ();
 			web.Get ( Web.News + "Passport/UserLogin.aspx" );
 			web.Post ( new Dictionary<string , string> { { "Login1:UserName" , "admin" } , { "Login1:UserPwd" , "admin" } } , target: "Login1" , argument: "Clear" );
@@ -54,14 +43,14 @@ namespace Tests.News {
 			Assert.Contains ( "权限不够！要求是管理员." , web.Html );
 			Assert.Contains ( "权限不够！要求是管理员或者新闻审查员." , web.Get ( Web.News + "Manage/Censor.aspx" ) );
 			Assert.Contains ( "您的身份是:新闻记者" , web.Get ( Web.News + "Manage/Welcome.aspx" ) );
-			web = Login ( NewUser ( "1" ) , "pwd" , "Manage/Censor.aspx" );
+			web = Web.NewsLogin ( NewUser ( "1" ) , "pwd" , "Manage/Censor.aspx" );
 			Assert.Contains ( "id=\"drplst_Type\"" , web.Html );
 			Assert.Contains ( "权限不够！要求是管理员." , web.Get ( Web.News + "Passport/UserManage.aspx" ) );
 		}
 
 		[Fact]
 		public void ManageHome_LinksOpen_WelcomeGreets_LogoutClearsSession () {
-			var web = Login ( "admin" , "admin" );
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			var home = web.Html;
 			var links = Regex.Matches ( home , "href=\"([^\"]+\\.aspx)\"" );
 			Assert.Equal ( 9 , links.Count );
@@ -79,8 +68,8 @@ namespace Tests.News {
 
 		[Fact]
 		public void AddType_AndAddTemplate_HtmlOnly () {
-			var web = Login ( "admin" , "admin" , "Manage/AddType.aspx" );
-			var type = "栏目" + Unique ();
+			var web = Web.NewsLogin ( "admin" , "admin" , "Manage/AddType.aspx" );
+			var type = "栏目" + Web.Unique ();
 			Assert.Contains ( "添加成功." , web.Post ( new Dictionary<string , string> { { "tbox_TypName" , type } } , "btn_Submit" ) );
 			web.Get ( Web.News + "Manage/AddType.aspx" );
 			Assert.Contains ( "类型注册失败." , web.Post ( new Dictionary<string , string> { { "tbox_TypName" , type } } , "btn_Submit" ) );
@@ -97,7 +86,7 @@ namespace Tests.News {
 
 		[Fact]
 		public void AddUser_Validators_IllegalName_ExistingUser_Added () {
-			var web = Login ( "admin" , "admin" , "Passport/AddUser.aspx" );
+			var web = Web.NewsLogin ( "admin" , "admin" , "Passport/AddUser.aspx" );
 			// 验证在浏览器里做：以浏览器的 User-Agent 取页，验证控件连在各自的输入框上
 			var browser = new HttpClient ( new HttpClientHandler { CookieContainer = web.Cookies } );
 			browser.DefaultRequestHeaders.UserAgent.ParseAdd ( "Mozilla/5.0 (X11; Linux x86_64) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/120.0 Safari/537.36" );
@@ -111,9 +100,9 @@ namespace Tests.News {
 			web.Get ( Web.News + "Passport/AddUser.aspx" );
 			form["txt_Name"] = "admin";
 			Assert.Contains ( "用户已经存在！" , web.Post ( form , "btnSubmit" ) );
-			form["txt_Name"] = "u" + Unique ();
+			form["txt_Name"] = "u" + Web.Unique ();
 			Assert.Contains ( "用户添加成功！新闻管理员:" + form["txt_Name"] , web.Post ( form , "btnSubmit" ) );
-			Assert.Contains ( "您的身份是:新闻管理员" , Login ( form["txt_Name"] , "pwd" , "Manage/Welcome.aspx" ).Html );
+			Assert.Contains ( "您的身份是:新闻管理员" , Web.NewsLogin ( form["txt_Name"] , "pwd" , "Manage/Welcome.aspx" ).Html );
 		}
 
 		/// <summary>
@@ -130,16 +119,16 @@ namespace Tests.News {
 		[Fact]
 		public void UserManage_ListsForbidsAndActivates () {
 			var name = NewUser ( "2" );
-			var web = Login ( "admin" , "admin" , "Passport/UserManage.aspx" );
+			var web = Web.NewsLogin ( "admin" , "admin" , "Passport/UserManage.aspx" );
 			var inputs = Row ( web.Html , name );
 			Assert.Single ( inputs );
 			web.Post ( null , inputs[0] );
-			Assert.Contains ( "对不起,您不允许登陆！" , Login ( name , "pwd" ).Html );
+			Assert.Contains ( "对不起,您不允许登陆！" , Web.NewsLogin ( name , "pwd" ).Html );
 			inputs = Row ( web.Html , name );
 			Assert.Equal ( 2 , inputs.Count );	// rbl_a 与 btn_userID
 			web.Post ( new Dictionary<string , string> { { inputs[0] , "新闻管理员" } } , inputs[1] );
 			Assert.Single ( Row ( web.Html , name ) );
-			Assert.Contains ( "您的身份是:新闻管理员" , Login ( name , "pwd" , "Manage/Welcome.aspx" ).Html );
+			Assert.Contains ( "您的身份是:新闻管理员" , Web.NewsLogin ( name , "pwd" , "Manage/Welcome.aspx" ).Html );
 		}
 	}
 }

@@ -12,7 +12,7 @@ namespace Tests.News {
 	/// </summary>
 	public class AssistanceTests {
 		readonly Data a = new Data ();
-		readonly string k = Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
+		readonly string k = Web.Unique ();
 
 		static string Md5 ( string pwd ) {
 			return FormsAuthentication.HashPasswordForStoringInConfigFile ( pwd , "md5" );

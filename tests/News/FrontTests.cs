@@ -8,15 +8,11 @@ namespace Tests.News {
 	/// 首页（NewsList、PageFooter）、搜索、评论
 	/// </summary>
 	public class FrontTests {
-		static string Unique () {
-			return Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
-		}
-
 		/// <summary>
 		/// 栏目的一个模板（不经页面）
 		/// </summary>
 		static string Template ( string typeId ) {
-			return new WelmeFen.NS.Assistance.Data ().AddTemplate ( typeId , "t.htm" , "模板" + Unique () ).ToString ();
+			return new WelmeFen.NS.Assistance.Data ().AddTemplate ( typeId , "t.htm" , "模板" + Web.Unique () ).ToString ();
 		}
 
 		/// <summary>
@@ -34,7 +30,7 @@ namespace Tests.News {
 		public void FrontPage_LatestPassedNews_TrimmedDated_Paged_WithFooter () {
 			var type = new WelmeFen.NS.Assistance.Data ().GetTypeIDByTypeName ( "国际新闻" );
 			var template = Template ( type );
-			var k = Unique ();
+			var k = Web.Unique ();
 			var ids = new List<string> ();
 			for ( int i = 0 ; i < 11 ; i++ ) ids.Add ( Add ( type , template , "国际标题" + k + i , k , true ) );
 			var web = new Web ();
@@ -53,10 +49,10 @@ namespace Tests.News {
 		[Fact]
 		public void Search_PassedNotInBin_ByKeywordsAndType_Paged_Trimmed () {
 			var a = new WelmeFen.NS.Assistance.Data ();
-			var name = "栏目" + Unique ();
+			var name = "栏目" + Web.Unique ();
 			var type = a.AddType ( name ).ToString ();
 			var template = Template ( type );
-			var k = Unique ();
+			var k = Web.Unique ();
 			var title = "标题" + k + new string ( '长' , 30 );
 			Add ( type , template , title , k , true );
 			for ( int i = 1 ; i < 11 ; i++ ) Add ( type , template , "标题" + i , k , true );
@@ -76,7 +72,7 @@ namespace Tests.News {
 		public void Comment_StoresNameIpText_ThenCommentListShowsIt () {
 			var type = new WelmeFen.NS.Assistance.Data ().GetTypeIDByTypeName ( "国际新闻" );
 			var id = Add ( type , Template ( type ) , "标题" , "" , false );
-			var k = Unique ();
+			var k = Web.Unique ();
 			var web = new Web ();
 			web.Get ( Web.News + "Web/Comment.aspx?ID=" + id );
 			web.Post ( new Dictionary<string , string> { { "Comment1$txtName" , "读者" + k } , { "Comment1$txtComment" , "评论" + k } } , "Comment1$btnSubmit" );

@@ -8,7 +8,7 @@ namespace Tests.News {
 	/// 没有页调用的 013 成员与分页规则：直接调类库（NewsSystem 数据库）
 	/// </summary>
 	public class LibraryTests {
-		readonly string type = "栏目" + Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
+		readonly string type = "栏目" + Web.Unique ();
 		readonly string typeID , template;
 
 		/// <summary>

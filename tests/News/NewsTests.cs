@@ -13,17 +13,6 @@ namespace Tests.News {
 		// 1x1 的 PNG
 		static readonly byte[] Png = Convert.FromBase64String ( "iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mP8z8BQDwAEhQGAhKmMIQAAAABJRU5ErkJggg==" );
 
-		static string Unique () {
-			return Guid.NewGuid ().ToString ( "N" ).Substring ( 0 , 8 );
-		}
-
-		static Web Login () {
-			var web = new Web ();
-			web.Get ( Web.News + "Passport/UserLogin.aspx" );
-			web.Post ( new Dictionary<string , string> { { "Login1:UserName" , "admin" } , { "Login1:UserPwd" , "admin" } } , target: "Login1" , argument: "Login" );
-			return web;
-		}
-
 		static string Option ( string html , string select , string text ) {
 			var s = Regex.Match ( html , "<select[^>]*name=\"" + Regex.Escape ( select ) + "\".*?</select>" , RegexOptions.Singleline ).Value;
 			return Regex.Match ( s , "<option[^>]*value=\"([^\"]*)\">" + Regex.Escape ( text ) + "</option>" ).Groups[1].Value;
@@ -33,7 +22,7 @@ namespace Tests.News {
 		/// 新栏目，经 AddTemplate.aspx 上传 tests/News/template.htm 作它的模板
 		/// </summary>
 		static string NewType ( Web web ) {
-			var type = "栏目" + Unique ();
+			var type = "栏目" + Web.Unique ();
 			new WelmeFen.NS.Assistance.Data ().AddType ( type );
 			web.Get ( Web.News + "Manage/AddTemplate.aspx" );
 			var template = File.ReadAllBytes ( Path.Combine ( AppDomain.CurrentDomain.BaseDirectory , "../News/template.htm" ) );
@@ -88,9 +77,9 @@ namespace Tests.News {
 
 		[Fact]
 		public void AddNews_TypeListsTemplates_UploadsConfirmAndStore () {
-			var web = Login ();
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			var type = NewType ( web );
-			var k = Unique ();
+			var k = Web.Unique ();
 			string confirm;
 			var id = AddByPage ( web , type , k , out confirm );
 			Assert.Contains ( "标题" + k , confirm );
@@ -106,7 +95,7 @@ namespace Tests.News {
 
 		[Fact]
 		public void AddNews_UploadMessages () {
-			var web = Login ();
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			web.Get ( Web.News + "Manage/AddNews.aspx" );
 			var none = new Dictionary<string , byte[]> ();
 			web.Post ( new Dictionary<string , string> { { "txtTitlePicName" , " " } } , "btnUploadTitlePic" , files: new Dictionary<string , byte[]> { { "fileTitlePic|t.png|image/png" , Png } } );
@@ -125,9 +114,9 @@ namespace Tests.News {
 
 		[Fact]
 		public void Censor_ListsByTypeAndPass_PagesAndSearches () {
-			var web = Login ();
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			var type = NewType ( web );
-			var k = Unique ();
+			var k = Web.Unique ();
 			for ( int i = 0 ; i < 11 ; i++ ) AddByData ( type , "标题" + i , k + i );
 			web.Get ( Web.News + "Manage/Censor.aspx" );
 			web.Post ( new Dictionary<string , string> { { "drplst_Type" , type } } , target: "drplst_Type" );
@@ -144,9 +133,9 @@ namespace Tests.News {
 
 		[Fact]
 		public void Censor_RecycleRestoreDelete () {
-			var web = Login ();
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			var type = NewType ( web );
-			var k = Unique ();
+			var k = Web.Unique ();
 			var id = AddByData ( type , "标题" + k , k );
 			var form = new Dictionary<string , string> { { "drplst_Type" , type } , { "drplst_Pass" , "未审核" } };
 			web.Get ( Web.News + "Manage/Censor.aspx" );
@@ -175,9 +164,9 @@ namespace Tests.News {
 
 		[Fact]
 		public void Censor_PassBuildsStaticPage_WhoseLinksResolve () {
-			var web = Login ();
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			var type = NewType ( web );
-			var k = Unique ();
+			var k = Web.Unique ();
 			var first = AddByData ( type , "标题一" + k , k );
 			string confirm;
 			var id = AddByPage ( web , type , k , out confirm );
@@ -217,9 +206,9 @@ namespace Tests.News {
 
 		[Fact]
 		public void ShowNews_ShowsNewsAndDeletesAttach_OrGivesMessages () {
-			var web = Login ();
+			var web = Web.NewsLogin ( "admin" , "admin" );
 			var type = NewType ( web );
-			var k = Unique ();
+			var k = Web.Unique ();
 			var id = AddByData ( type , "标题" + k , k );
 			var a = new WelmeFen.NS.Assistance.Data ();
 			a.SetTitlePic ( id , a.AddTitlePic ( "0" , "标题图" + k , k + ".jpg" ).ToString () );
