@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Net;
 using System.Net.Http;
 using System.Text.RegularExpressions;
@@ -47,9 +48,10 @@ namespace Tests {
 		}
 
 		/// <summary>
-		/// 回发当前页：fields 为要填的字段；button 为按钮的 name（可空）；target/argument 为 __doPostBack 的参数
+		/// 回发当前页：fields 为要填的字段；button 为按钮的 name（可空）；target/argument 为 __doPostBack 的参数；
+		/// more 为再加的字段（同名多值，如列表的多个选中项）
 		/// </summary>
-		public string Post ( IDictionary<string , string> fields , string button = null , string target = null , string argument = null , IDictionary<string , byte[]> files = null ) {
+		public string Post ( IDictionary<string , string> fields , string button = null , string target = null , string argument = null , IDictionary<string , byte[]> files = null , IEnumerable<KeyValuePair<string , string>> more = null ) {
 			var form = Hidden ( Html );
 			if ( target != null ) { form["__EVENTTARGET"] = target; form["__EVENTARGUMENT"] = argument ?? ""; }
 			if ( fields != null ) foreach ( var kv in fields ) form[kv.Key] = kv.Value;
@@ -58,7 +60,7 @@ namespace Tests {
 			var url = new Uri ( new Uri ( Url ) , HttpUtility.HtmlDecode ( action ) );
 			HttpContent content;
 			if ( files == null ) {
-				content = new FormUrlEncodedContent ( form );
+				content = new FormUrlEncodedContent ( more == null ? form : form.Concat ( more ) );
 			} else {
 				var multi = new MultipartFormDataContent ();
 				foreach ( var kv in form ) multi.Add ( new StringContent ( kv.Value ) , kv.Key );

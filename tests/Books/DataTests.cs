@@ -44,6 +44,9 @@ namespace Tests.Books {
 			Assert.DoesNotContain ( name , web.Html );
 			Click ( web , "下一页" );
 			Assert.Contains ( "Moss" , web.Html );
+			Click ( web , "上一页" );
+			Assert.Contains ( "Harlow" , web.Html );
+			Assert.DoesNotContain ( "Moss" , web.Html );
 		}
 
 		[Fact]

@@ -103,7 +103,13 @@ namespace Tests.Books {
 			var web = new Web ();
 			web.Get ( Web.Books + "Books/_ListBox.aspx" );
 			Assert.Contains ( "<select name=\"Lb_main\" multiple=\"multiple\"" , web.Html );
-			web.Post ( Fields ( "Rbl_Choose=单选模式" ) , null , "Rbl_Choose$0" );
+			var fifth = new[] { new KeyValuePair<string , string> ( "Lb_main" , "第5月" ) };
+			web.Post ( Fields ( "Lb_main=第3月" ) , "Btn_submit" , more: fifth );
+			Assert.Contains ( "您选择的是:第3月第5月</span>" , web.Html );
+			// 选着两个月时换成单选模式：只留第一个选中项
+			web.Post ( Fields ( "Rbl_Choose=单选模式&Lb_main=第3月" ) , null , "Rbl_Choose$0" , more: fifth );
+			Assert.Contains ( "<option selected=\"selected\" value=\"第3月\">" , web.Html );
+			Assert.DoesNotContain ( "<option selected=\"selected\" value=\"第5月\">" , web.Html );
 			web.Post ( Fields ( "Rbl_Choose=单选模式&Lb_main=第3月" ) , "Btn_submit" );
 			Assert.Contains ( "您选择的是:第3月</span>" , web.Html );
 			Assert.Contains ( "<select name=\"Lb_main\" size=\"12\"" , web.Html );

@@ -49,12 +49,11 @@ namespace Books
 		#endregion
 
 		/// <summary>
-		/// Moves forward one page, up to the last page, using the current index and PageCount.
+		/// Moves to the page the pager asks for (上一页 or 下一页).
 		/// </summary>
 		private void PICProcess(object source, System.Web.UI.WebControls.DataGridPageChangedEventArgs e)
 		{
-			if( this.dg_main.CurrentPageIndex <  this.dg_main.PageCount - 1 )
-				this.dg_main.CurrentPageIndex += 1;
+			this.dg_main.CurrentPageIndex = e.NewPageIndex;
 			this.dg_main.DataBind();
 		}
 

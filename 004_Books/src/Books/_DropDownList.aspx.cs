@@ -15,10 +15,6 @@ namespace Books
 		protected System.Web.UI.WebControls.Label Lbl_result;
 		protected System.Web.UI.WebControls.DropDownList Ddl_main;
 
-		/// <summary>
-		/// Items are added on every request, including postbacks, so the list grows by 12 items
-		/// each round trip.
-		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			if( !IsPostBack )

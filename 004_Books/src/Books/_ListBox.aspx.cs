@@ -17,10 +17,6 @@ namespace Books
 		protected System.Web.UI.WebControls.Label Lbl_result;
 		protected System.Web.UI.WebControls.ListBox Lb_main;
 
-		/// <summary>
-		/// Mode is reset to Multiple on every load, before the radio list handler runs for this
-		/// postback.
-		/// </summary>
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			// Fill only on the first request. View state keeps the 12 items and the chosen mode;
@@ -54,7 +50,11 @@ namespace Books
 			if( this.Rbl_Choose.SelectedIndex == -1 )
 				return;
 			if( this.Rbl_Choose.SelectedValue == "单选模式" )
+			{
+				// 单选模式只留第一个选中项
+				this.Lb_main.SelectedIndex = this.Lb_main.SelectedIndex;
 				this.Lb_main.SelectionMode = ListSelectionMode.Single;
+			}
 			else if( this.Rbl_Choose.SelectedValue == "多选模式" )
 				this.Lb_main.SelectionMode = ListSelectionMode.Multiple;
 		}
