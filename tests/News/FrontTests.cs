@@ -66,6 +66,10 @@ namespace Tests.News {
 			web.Post ( null , target: "AspNetPager1" , argument: "2" );
 			Assert.Equal ( 1 , Regex.Matches ( web.Html , "href='../Files/2005-10-6/" ).Count );
 			Assert.Contains ( ">" + title.Substring ( 0 , 30 ) + "..</a>" , web.Html );
+			// 在第 2 页上再搜只有一条的词：从第一页列起
+			web.Post ( new Dictionary<string , string> { { "ddl_Type" , name } , { "txtKeywords" , "标题" + k } , { "btnSearch.x" , "1" } , { "btnSearch.y" , "1" } } );
+			Assert.Contains ( "记录总数：<font color=\"blue\"><b>1</b>" , web.Html );
+			Assert.Equal ( 1 , Regex.Matches ( web.Html , "href='../Files/2005-10-6/" ).Count );
 		}
 
 		[Fact]

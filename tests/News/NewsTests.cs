@@ -91,6 +91,16 @@ namespace Tests.News {
 			Assert.Equal ( "标题图" + k , a.GetTitlePics ( id ).Rows[0]["TitlePictureName"] );
 			Assert.Equal ( "正文图" + k , a.GetContentPics ( id ).Rows[0]["ContentPictureName"] );
 			Assert.Equal ( "附件" + k , a.GetAttaches ( id ).Rows[0]["AttachName"] );
+			// 从有模板的栏目换到没有模板的栏目：模板列表随之清空，不能提交
+			var none = "栏目" + Web.Unique ();
+			a.AddType ( none );
+			web.Get ( Web.News + "Manage/AddNews.aspx" );
+			var form = new Dictionary<string , string> { { "ddl_type" , Option ( web.Html , "ddl_type" , type ) } };
+			web.Post ( form , target: "ddl_type" );
+			form["ddl_type"] = Option ( web.Html , "ddl_type" , none );
+			web.Post ( form , target: "ddl_type" );
+			web.Post ( form , "btnSubmit" );
+			Assert.Contains ( "缺少模板" , web.Html );
 		}
 
 		[Fact]

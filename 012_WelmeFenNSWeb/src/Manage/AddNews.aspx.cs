@@ -94,6 +94,7 @@ namespace WelmeFen.NS.Web.Manage
 		{
 			string	strTypeName	=	this.ddl_type.SelectedItem.Text;
 			Data myData	=	new Data();
+			this.ddlTemplate.Items.Clear();
 			this.ddlTemplate.DataSource	=	myData.GetTemplateListByTypeName(strTypeName);
 			this.ddlTemplate.DataTextField	=	"TemplateName";
 			this.ddlTemplate.DataValueField	=	"TemplateID";

@@ -118,8 +118,8 @@ namespace WelmeFen.NS.Web.Web
 			if(typeName.Trim()=="") typeName="首页";
 			
 			ViewState["typeName"]=typeName;
-			// The search stays on the pager's current page index.
 			ViewState["keywords"]=txtKeywords.Value.Trim();
+			AspNetPager1.CurrentPageIndex=1;//新的搜索，从第一页列起
 			BindData(ViewState["typeName"].ToString(),ViewState["keywords"].ToString());
 		}
 
