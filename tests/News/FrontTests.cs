@@ -35,7 +35,7 @@ namespace Tests.News {
 			for ( int i = 0 ; i < 11 ; i++ ) ids.Add ( Add ( type , template , "国际标题" + k + i , k , true ) );
 			var web = new Web ();
 			web.Get ( Web.News + "Default.aspx" );
-			var item = "href='/Files/2005-10-6/{0}.html'>国际标题" + k.Substring ( 0 , 6 ) + "..</a>(" + DateTime.Today.ToString ( "M-d" ) + ")";
+			var item = "href='/Files/2005-10-6/{0}.html'>国际标题" + k.Substring ( 0 , 6 ) + "..</a>(" + DateTime.Today.ToString ( "M/d" , System.Globalization.CultureInfo.InvariantCulture ) + ")";
 			Assert.Contains ( string.Format ( item , ids[10] ) , web.Html );
 			Assert.DoesNotContain ( ids[0] + ".html" , web.Html );
 			Assert.Contains ( "<span id=\"PageFooter1_companyName\">WelmeFen</span> <span id=\"PageFooter1_siteDomain\">www.welmefen.com</span>" , web.Html );
