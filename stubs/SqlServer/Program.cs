@@ -415,28 +415,15 @@ namespace SqlServerStandIn {
 
 		// ---- T-SQL 改写成 MariaDB 能跑的样子（只动字符串和注释以外的部分） ----
 
-		static readonly Regex DeleteWithoutFrom = new Regex ( @"\bDELETE\s+(?!FROM\b)([\w`.]+)(?=\s+WHERE\b|\s*;|\s*$)" , RegexOptions.IgnoreCase );
-		static readonly Regex Brackets = new Regex ( @"\[([^\]]*)\]" );
-		static readonly Regex Dbo = new Regex ( @"(?<![\w`])`?dbo`?\." , RegexOptions.IgnoreCase );
-		static readonly Regex GetDate = new Regex ( @"\bGETDATE\s*\(\s*\)" , RegexOptions.IgnoreCase );
-		static readonly Regex IsNull = new Regex ( @"\bISNULL\s*\(" , RegexOptions.IgnoreCase );
-		static readonly Regex Identity = new Regex ( @"@@IDENTITY\b|\bSCOPE_IDENTITY\s*\(\s*\)" , RegexOptions.IgnoreCase );
-		// 会话选项：MariaDB 没有或不需要，去掉
-		const string Option = @"(?:NOCOUNT|ANSI_\w+|ARITHABORT|ARITHIGNORE|CONCAT_NULL_YIELDS_NULL|NUMERIC_ROUNDABORT|QUOTED_IDENTIFIER|FMTONLY|NO_BROWSETABLE"
-			+ @"|XACT_ABORT|IMPLICIT_TRANSACTIONS|CURSOR_CLOSE_ON_COMMIT|TEXTSIZE|LANGUAGE|DATEFORMAT|DATEFIRST|LOCK_TIMEOUT|DEADLOCK_PRIORITY|ROWCOUNT|STATISTICS\s+\w+)";
-		static readonly Regex SetOption = new Regex ( @"\bSET\s+" + Option + @"(?:\s*,\s*" + Option + @")*\s+(?:ON|OFF|-?\d+|\w+)\b\s*;?" , RegexOptions.IgnoreCase );
+		static readonly Regex DeleteWithoutFrom = new Regex ( @"\bDELETE\s+(?!FROM\b)([\w.]+)(?=\s+WHERE\b|\s*;|\s*$)" , RegexOptions.IgnoreCase );
+		static readonly Regex Dbo = new Regex ( @"(?<!\w)dbo\." , RegexOptions.IgnoreCase );
 
 		static string Translate ( string sql ) {
 			StringBuilder sb = new StringBuilder () , code = new StringBuilder ();
 			void Code () {
 				string s = code.ToString ();
-				s = SetOption.Replace ( s , "" );
-				s = Brackets.Replace ( s , "`$1`" );
 				s = Dbo.Replace ( s , "" );
 				s = DeleteWithoutFrom.Replace ( s , "DELETE FROM $1" );
-				s = GetDate.Replace ( s , "NOW()" );
-				s = IsNull.Replace ( s , "IFNULL(" );
-				s = Identity.Replace ( s , "LAST_INSERT_ID()" );
 				sb.Append ( s );
 				code.Clear ();
 			}
