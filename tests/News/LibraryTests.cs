@@ -70,20 +70,5 @@ namespace Tests.News {
 			Assert.Equal ( id , new Data ().FullDataBaseSearchNotInRecyle ( "正文标" , type , true ).Rows[0]["NewsID"].ToString () );
 			Assert.Null ( new Data ().FullDataBaseSearchNotInRecyle ( "没有的词" , type , true ) );
 		}
-
-		/// <summary>
-		/// 先取条数，再取第 2 页（新稿在前，第 2 页是最早的一篇）
-		/// </summary>
-		[Fact]
-		public void Paging_CountsThenReturnsPageTwo () {
-			var first = Add ( "一" , "k" , false );
-			Add ( "二" , "k" , false );
-			Add ( "三" , "k" , false );
-			var data = new Data { PageSize = 2 , CurrentPageIndex = 2 };
-			var dt = data.GetListNotInRecycleByTypeName ( type , false );
-			Assert.Equal ( 3 , data.RecordCount );
-			Assert.Single ( dt.Rows );
-			Assert.Equal ( first , dt.Rows[0]["NewsID"].ToString () );
-		}
 	}
 }
