@@ -106,7 +106,7 @@ namespace Tests.Books {
 			var fifth = new[] { new KeyValuePair<string , string> ( "Lb_main" , "第5月" ) };
 			web.Post ( Fields ( "Lb_main=第3月" ) , "Btn_submit" , more: fifth );
 			Assert.Contains ( "您选择的是:第3月第5月</span>" , web.Html );
-			// 选着两个月时换成单选模式：只留第一个选中项
+			// 选中两个月时换成单选模式：只留第一个选中项
 			web.Post ( Fields ( "Rbl_Choose=单选模式&Lb_main=第3月" ) , null , "Rbl_Choose$0" , more: fifth );
 			Assert.Contains ( "<option selected=\"selected\" value=\"第3月\">" , web.Html );
 			Assert.DoesNotContain ( "<option selected=\"selected\" value=\"第5月\">" , web.Html );
