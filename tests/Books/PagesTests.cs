@@ -35,7 +35,7 @@ namespace Tests.Books {
 		[InlineData ( "ListBoxBindArray.aspx" , "<option value=\"第12月\">第12月</option>" , null , null , null , null , null )]
 		[InlineData ( "Repeater.aspx" , "<td>9</td><td>WelmeFen9</td><td>server@school.example</td>" , null , null , null , null , null )]
 		[InlineData ( "JsValidateSrc.aspx?userName=a<b" , ">a&lt;b</font>" , null , null , null , null , null )]
-		[InlineData ( "Chapter15/_Login.aspx" , null , "Login1:UserName=tom&Login1:UserPwd=pw1" , null , "Login1" , "Login" , "用户名:tom<br>密  码:pw1" )]
+		[InlineData ( "Chapter15/_Login.aspx" , null , "Login1:UserName=t<m&Login1:UserPwd=pw1" , null , "Login1" , "Login" , "用户名:t&lt;m<br>密  码:pw1" )]
 		[InlineData ( "Chapter15/_Login.aspx" , null , "" , null , "Login1" , "Clear" , "清除成功" )]
 		[InlineData ( "Chapter15/ButtonGroup.aspx" , null , "" , null , "ButtonGroup1" , "submitEvent" , "提交信息成功" )]
 		[InlineData ( "Chapter15/ButtonGroup.aspx" , null , "" , null , "ButtonGroup1" , "cancelEvent" , "取消成功" )]

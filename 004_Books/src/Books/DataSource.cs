@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 
@@ -24,7 +25,8 @@ namespace Books
 	
 		public DataSource()
 		{
-			this.sqlConnStr = "Data Source=localhost;Initial Catalog=pubs;User=sa;Password=;";
+			// 连接字符串在 Web.config 的 PubsConnString 里
+			this.sqlConnStr = ConfigurationSettings.AppSettings["PubsConnString"];
 		}
 		public DataSource(string connStr)
 		{
@@ -32,7 +34,7 @@ namespace Books
 		}
 		/// <summary>
 		/// The SqlConnection is built before the null check, and with a null string the method
-		/// returns null without opening it.
+		/// returns null without opening it. The connection is closed even when Fill throws.
 		/// </summary>
 		public DataTable GetData()
 		{
@@ -43,14 +45,20 @@ namespace Books
 			SqlCommand sqlComm = new SqlCommand( "Select * From authors",sqlConn );
 			SqlDataAdapter sda = new SqlDataAdapter( sqlComm );
 			DataSet ds = new DataSet();
-			sda.Fill(ds);
-			sqlConn.Close();
+			try
+			{
+				sda.Fill(ds);
+			}
+			finally
+			{
+				sqlConn.Close();
+			}
 			// Select * returns one result set, so Fill creates Tables[0].
 			return ds.Tables[0];
 		}
 		/// <summary>
-		/// Returns true only when exactly one row was removed. Zero rows, several matching rows or
-		/// a SQL error all give false.
+		/// Returns true only when exactly one row was removed. Zero rows or a SQL error give false;
+		/// a last name shared by several authors deletes nothing and gives false.
 		/// </summary>
 		public bool DeleteByAu_lname( string au_lname )
 		{
@@ -58,7 +66,7 @@ namespace Books
 			if( this.SqlConnStr == null )
 				return false;
 			sqlConn.Open();
-			SqlCommand sqlComm = new SqlCommand( "Delete authors where au_lname=@au_lname",sqlConn );
+			SqlCommand sqlComm = new SqlCommand( "Delete authors where au_lname=@au_lname And (Select Count(*) From authors Where au_lname=@au_lname)=1",sqlConn );
 			// The key is trimmed, so grid text with padding still matches.
 			sqlComm.Parameters.Add( new SqlParameter( "@au_lname",au_lname.Trim() ) );
 			int ret = 0;
@@ -80,7 +88,7 @@ namespace Books
 			if( this.SqlConnStr == null )
 				return false;
 			sqlConn.Open();
-			SqlCommand sqlComm = new SqlCommand( "Update authors Set au_lname=@new_au_lname Where au_lname=@au_lname",sqlConn );
+			SqlCommand sqlComm = new SqlCommand( "Update authors Set au_lname=@new_au_lname Where au_lname=@au_lname And (Select Count(*) From authors Where au_lname=@au_lname)=1",sqlConn );
 			// Null arguments become empty strings, so the parameter always carries a value.
 			sqlComm.Parameters.Add( new SqlParameter( "@new_au_lname",new_au_lname == null ? string.Empty : new_au_lname ) );
 			sqlComm.Parameters.Add( new SqlParameter( "@au_lname",au_lname == null ? string.Empty : au_lname ) );
@@ -88,7 +96,7 @@ namespace Books
 			try 
 			{
 				// Success means exactly one row changed. A last name shared by several authors
-				// updates all of them but reports false.
+				// changes none of them and reports false.
 				if( sqlComm.ExecuteNonQuery() == 1 ) 
 					ret = 1;
 			}
@@ -108,7 +116,7 @@ namespace Books
 			if( this.SqlConnStr == null )
 				return false;
 			sqlConn.Open();
-			SqlCommand sqlComm = new SqlCommand( "Update authors Set au_lname=@new_au_lname,au_fname=@new_au_fname Where au_lname=@au_lname",sqlConn );
+			SqlCommand sqlComm = new SqlCommand( "Update authors Set au_lname=@new_au_lname,au_fname=@new_au_fname Where au_lname=@au_lname And (Select Count(*) From authors Where au_lname=@au_lname)=1",sqlConn );
 			sqlComm.Parameters.Add( new SqlParameter( "@new_au_lname",new_au_lname == null ? string.Empty : new_au_lname ) );
 			sqlComm.Parameters.Add( new SqlParameter( "@new_au_fname",new_au_fname == null ? string.Empty : new_au_fname ) );
 			sqlComm.Parameters.Add( new SqlParameter( "@au_lname",au_lname == null ? string.Empty : au_lname ) );

@@ -83,6 +83,8 @@ namespace Books
 			for(int i=0;i<this.dg_Main.Items.Count;i++)
 			{
 				System.Web.UI.WebControls.Image img=(System.Web.UI.WebControls.Image)dg_Main.Items[i].Cells[0].FindControl("state");
+				if(img==null)	//编辑中的行没有状态图片
+					continue;
 				if(GetMsgState(((Button)dg_Main.Items[i].Cells[0].FindControl("Btn_MsgID")).Text.Trim()))
 				{
 					img.Visible=true;
@@ -145,6 +147,7 @@ namespace Books
 			{
 				this.dg_Main.EditItemIndex=e.Item.ItemIndex;
 				BindData();
+				BindStateImg();
 			}
 			else
 			{

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Data;
 using System.Data.SqlClient;
 using System.Web;
@@ -17,9 +18,9 @@ namespace Books
 
 		public PageBase()
 		{
-			// The default connection string points to a Books catalog, unlike DataSource, which
-			// uses pubs.
-			this.sqlConnStr = "Data Source=localhost;Initial Catalog=Books;User=sa;Password=;";
+			// The default connection string (Web.config SQLConnString) points to a Books catalog,
+			// unlike DataSource, which uses pubs.
+			this.sqlConnStr = ConfigurationSettings.AppSettings["SQLConnString"];
 		}
 		public PageBase(string connStr)
 		{
@@ -61,43 +62,61 @@ namespace Books
 												,true,0,0,string.Empty,System.Data.DataRowVersion.Default,0));
 		}
 		/// <summary>
-		/// Each call opens the connection and closes and disposes it afterwards. If the command
-		/// throws, Close is skipped.
+		/// Each call opens the connection and closes and disposes it afterwards, also when the
+		/// command throws.
 		/// </summary>
 		public void ExecuteProcedure( string procName,SqlParameter[] param)
 		{
 			this.Open();
-			SqlCommand sqlComm = this.conn.CreateCommand();
-			sqlComm.CommandText = procName;
-			sqlComm.CommandType = CommandType.StoredProcedure;
-			this.BuildParameters(param, ref sqlComm);
-			sqlComm.ExecuteNonQuery();
-			this.Close();
+			try
+			{
+				SqlCommand sqlComm = this.conn.CreateCommand();
+				sqlComm.CommandText = procName;
+				sqlComm.CommandType = CommandType.StoredProcedure;
+				this.BuildParameters(param, ref sqlComm);
+				sqlComm.ExecuteNonQuery();
+			}
+			finally
+			{
+				this.Close();
+			}
 		}
 		public void ExecuteProcedure( string procName,SqlParameter[] param,ref int ReturnValue)
 		{
 			this.Open();
-			SqlCommand sqlComm = this.conn.CreateCommand();
-			sqlComm.CommandText = procName;
-			sqlComm.CommandType = CommandType.StoredProcedure;
-			this.BuildParameters(param, ref sqlComm);
-			sqlComm.ExecuteNonQuery();
-			// The return value is only filled in after execution, so it must be read before Close.
-			ReturnValue= Convert.ToInt32( sqlComm.Parameters["ReturnValue"].Value );
-			this.Close();
+			try
+			{
+				SqlCommand sqlComm = this.conn.CreateCommand();
+				sqlComm.CommandText = procName;
+				sqlComm.CommandType = CommandType.StoredProcedure;
+				this.BuildParameters(param, ref sqlComm);
+				sqlComm.ExecuteNonQuery();
+				// The return value is only filled in after execution, so it must be read before Close.
+				ReturnValue= Convert.ToInt32( sqlComm.Parameters["ReturnValue"].Value );
+			}
+			finally
+			{
+				this.Close();
+			}
 		}
 		public void ExecuteProcedure( string procName,SqlParameter[] param,ref DataSet ds)
 		{
 			this.Open();
-			SqlCommand sqlComm = this.conn.CreateCommand();
-			sqlComm.CommandText = procName;
-			sqlComm.CommandType = CommandType.StoredProcedure;
-			this.BuildParameters(param, ref sqlComm);
-			// The adapter uses the already open connection and leaves it open, so the Close call
-			// below disposes it.
-			SqlDataAdapter sda = new SqlDataAdapter( sqlComm );	//用以填充生成的DataSet
-			sda.Fill(ds);
-			this.Close();
+			try
+			{
+				SqlCommand sqlComm = this.conn.CreateCommand();
+				sqlComm.CommandText = procName;
+				sqlComm.CommandType = CommandType.StoredProcedure;
+				this.BuildParameters(param, ref sqlComm);
+				// The adapter uses the already open connection and leaves it open, so the Close call
+				// below disposes it.
+				SqlDataAdapter sda = new SqlDataAdapter( sqlComm );	//用以填充生成的DataSet
+				sda.Fill(ds);
+			}
+			finally
+			{
+				this.Close();
+			}
 		}
 		/// <summary>
 		/// The message is JavaScript-string encoded, so quotes and line breaks cannot end the alert

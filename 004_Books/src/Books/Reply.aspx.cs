@@ -91,7 +91,8 @@ namespace Books
 
 		private void Button1_Click(object sender, System.EventArgs e)
 		{
-			if(this.TextBox1.Text.Trim().ToLower()=="admin" && this.TextBox2.Text.Trim().ToLower()=="admin" )
+			// 管理员的用户名与密码在 Web.config 的 Books.AdminName 与 Books.AdminPwd 里
+			if(this.TextBox1.Text.Trim().ToLower()==System.Configuration.ConfigurationSettings.AppSettings["Books.AdminName"] && this.TextBox2.Text.Trim().ToLower()==System.Configuration.ConfigurationSettings.AppSettings["Books.AdminPwd"] )
 			{
 				Session["Books.Admin"]="admin";
 				PopMsg("登陆成功!");

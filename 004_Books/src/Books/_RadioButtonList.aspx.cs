@@ -49,7 +49,8 @@ namespace Books
 		{
 			if( this.Rbl_main.SelectedIndex == -1 )
 				this.Lbl_result.Text = "您没有选中任何项.";
-			this.Lbl_result.Text = new System.Text.StringBuilder("您选择的是:"+this.Rbl_main.SelectedValue).ToString();
+			else
+				this.Lbl_result.Text = new System.Text.StringBuilder("您选择的是:"+this.Rbl_main.SelectedValue).ToString();
 		}
 	}
 }

@@ -52,8 +52,8 @@ namespace Books.Chapter15
 			// 成功时所做动作
 			this.Response.Write("<font style=font-size:12px>");
 			this.Response.Write("登陆成功<br>登陆信息为:<br>");
-			this.Response.Write("用户名:"+this.Login1.UserName+"<br>");
-			this.Response.Write("密  码:"+this.Login1.UserPwd+"<br>");
+			this.Response.Write("用户名:"+HttpUtility.HtmlEncode(this.Login1.UserName)+"<br>");
+			this.Response.Write("密  码:"+HttpUtility.HtmlEncode(this.Login1.UserPwd)+"<br>");
 			this.Response.Write("</font>");
 		}
 	}
