@@ -18,16 +18,23 @@ namespace Tests.Books {
 			web.Post ( fields , target: m.Groups[1].Value );
 		}
 
-		[Fact]
-		public void DataGrids_PagesEditsUpdatesCancelsAndDeletesAuthors () {
-			var name = "T" + Web.Unique ();
+		/// <summary>
+		/// 在 pubs 里执行一条带 @id、@name 的 SQL
+		/// </summary>
+		static void Pubs ( string sql , string id , string name ) {
 			using ( var conn = new SqlConnection ( "Data Source=localhost;Initial Catalog=pubs;User=sa;Password=;" ) ) {
 				conn.Open ();
-				var comm = new SqlCommand ( "Insert Into authors (au_id,au_lname,au_fname) Values (@id,@name,'F')" , conn );
-				comm.Parameters.AddWithValue ( "@id" , "000-" + name.Substring ( 1 , 7 ) );
+				var comm = new SqlCommand ( sql , conn );
+				comm.Parameters.AddWithValue ( "@id" , id );
 				comm.Parameters.AddWithValue ( "@name" , name );
 				comm.ExecuteNonQuery ();
 			}
+		}
+
+		[Fact]
+		public void DataGrids_PagesEditsUpdatesCancelsAndDeletesAuthors () {
+			var name = "T" + Web.Unique ();
+			Pubs ( "Insert Into authors (au_id,au_lname,au_fname) Values (@id,@name,'F')" , "000-" + name.Substring ( 1 , 7 ) , name );
 			var web = new Web ();
 			web.Get ( Web.Books + "Books/DataGrids.aspx" );
 			Assert.Contains ( name , web.Html );
@@ -47,6 +54,22 @@ namespace Tests.Books {
 			Click ( web , "上一页" );
 			Assert.Contains ( "Harlow" , web.Html );
 			Assert.DoesNotContain ( "Moss" , web.Html );
+		}
+
+		/// <summary>
+		/// 姓相同的两位作者：按姓删除一个也不删，报删除失败
+		/// </summary>
+		[Fact]
+		public void DataGrids_SharedLastName_DeletesNone () {
+			var name = "S" + Web.Unique ();
+			Pubs ( "Insert Into authors (au_id,au_lname,au_fname) Values (@id,@name,'F')" , "000-" + name.Substring ( 1 , 7 ) , name );
+			Pubs ( "Insert Into authors (au_id,au_lname,au_fname) Values (@id,@name,'G')" , "001-" + name.Substring ( 1 , 7 ) , name );
+			var web = new Web ();
+			web.Get ( Web.Books + "Books/DataGrids.aspx" );
+			Click ( web , "删除" );
+			Assert.Contains ( "删除失败" , web.Html );
+			Assert.Equal ( 2 , Regex.Matches ( web.Html , name ).Count );
+			Pubs ( "Delete From authors Where au_lname=@name" , "" , name );
 		}
 
 		[Fact]
@@ -76,14 +99,25 @@ namespace Tests.Books {
 		[Theory]
 		[InlineData ( "TestPage/HtmlEncode.aspx" , "&lt;script&gt;alert(&quot;the msg box&quot;);&lt;/script&gt;<br>this is" )]
 		[InlineData ( "TestPage/OnlineCounter.aspx" , "the online people:" )]
-		[InlineData ( "TestPage/SQLConnString.aspx" , "<br>The db has been opened!" )]
+		[InlineData ( "TestPage/SQLConnString.aspx" , "Initial Catalog=Books<br>The db has been opened!" )]
 		[InlineData ( "TestPage/SendQueryString.aspx" , "国家=&quot;China&quot;省份=&quot;HuNan&quot;城市=&quot;ChangSha&quot;" )]
 		[InlineData ( "TestPage/Session.aspx" , "the session has been cleared!" )]
 		[InlineData ( "TestPage/Chapter/_12/ProduceErrot.aspx" , "<td>1</td><td>张工</td><td>2</td><td>数据库设计</td>" )]
 		[InlineData ( "WelmeFen/TheExam/UserHostAddress.aspx" , "Your IP:127.0.0.1" )]
-		[InlineData ( "WelmeFen/TheExam/WebForm11.aspx" , "BeenUnload" )]
+		[InlineData ( "WelmeFen/TheExam/ViewUnload.aspx" , "<title>ViewUnload</title>" )]
+		[InlineData ( "TestPage/QueryString.aspx" , "传递过来的信息:国家=省份=城市=" )]
 		public void Page_Shows ( string url , string text ) {
 			Assert.Contains ( text , new Web ().Get ( Web.Books + url ) );
+		}
+
+		/// <summary>
+		/// WebForm11 卸载时存下会话值，回答只是 ViewUnload.aspx 的输出
+		/// </summary>
+		[Fact]
+		public void WebForm11_UnloadShowsViewUnloadOnly () {
+			var html = new Web ().Get ( Web.Books + "WelmeFen/TheExam/WebForm11.aspx" );
+			Assert.StartsWith ( "BeenUnload" , html );
+			Assert.DoesNotContain ( "<title>WebForm11</title>" , html );
 		}
 
 		[Fact]

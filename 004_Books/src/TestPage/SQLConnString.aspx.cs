@@ -12,7 +12,11 @@ namespace TestPage
 			string SQLConn = System.Configuration.ConfigurationSettings.AppSettings["SQLConnString"].ToString();
 			//从web.config中取出SQLConnString并设置为string类型
 
-			Response.Write ("the sqlConnString in the web.config is:"+SQLConn);
+			//显示时去掉其中的用户名与密码
+			System.Data.SqlClient.SqlConnectionStringBuilder shown = new System.Data.SqlClient.SqlConnectionStringBuilder(SQLConn);
+			shown.Remove("User ID");
+			shown.Remove("Password");
+			Response.Write ("the sqlConnString in the web.config is:"+shown.ConnectionString);
 
             //进行SQL数据连接
             System.Data.SqlClient.SqlConnection sqlconn = new System.Data.SqlClient.SqlConnection(SQLConn); 
@@ -21,6 +25,7 @@ namespace TestPage
             //测试SQL是否已经打开
             if(sqlconn.State==System.Data.ConnectionState.Open)
                 Response.Write("<br>The db has been opened!");
+            sqlconn.Close();
 		}
 
 		#region Web Form Designer generated code

@@ -9,7 +9,7 @@ namespace TestPage
 	{
 		private void Page_Load(object sender, System.EventArgs e)
 		{
-		    Response.Write (Session["UnLoad"].ToString());
+		    Response.Write (Convert.ToString (Session["UnLoad"]));
 		}
 
 		#region Web Form Designer generated code

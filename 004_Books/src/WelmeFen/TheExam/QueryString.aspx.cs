@@ -10,10 +10,10 @@ namespace WelmeFen.TheExam
 		private void Page_Load(object sender, System.EventArgs e)
 		{
 			//从QueryString中取得数据
-			//通过Request.QueryString[对象].ToString().Trim()进行取得
-			string country = Request.QueryString["Country"].ToString().Trim ();
-			string province = Request.QueryString["Province"].ToString().Trim ();
-			string city = Request.QueryString["City"].ToString().Trim ();
+			//通过Request.QueryString[对象]取得，没有时为空串
+			string country = (Request.QueryString["Country"] ?? "").Trim ();
+			string province = (Request.QueryString["Province"] ?? "").Trim ();
+			string city = (Request.QueryString["City"] ?? "").Trim ();
 
 			Response.Write ("传递过来的信息:国家="+Server.HtmlEncode(country)+"省份="+Server.HtmlEncode(province)+"城市="+Server.HtmlEncode(city));
 			

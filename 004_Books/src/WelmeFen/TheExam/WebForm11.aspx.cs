@@ -34,7 +34,9 @@ namespace WelmeFen.TheExam
 		{
             //当WerForm11.aspx被卸载后，打开ViewUnload.aspx，
 		    Session["UnLoad"] ="BeenUnload";
-			Server.Transfer ("ViewUnload.aspx");		//服务器跳转
+			//本页的输出已写出：先清掉，再执行 ViewUnload.aspx（Transfer 在卸载时会中止线程）
+			Response.Clear ();
+			Server.Execute ("ViewUnload.aspx");		//服务器跳转
 
 		}
 

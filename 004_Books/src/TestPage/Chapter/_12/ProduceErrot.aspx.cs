@@ -26,6 +26,7 @@ namespace TestPage.Chapter._12
 			myAdapter.Fill(myDataSet);
 			DataGrid1.DataSource = myDataSet;
 			DataGrid1.DataBind();
+			myConnection.Close();
 
 			//--------------------------------------------------
 			//下面使用存储过程来实现相同的功能
@@ -33,7 +34,7 @@ namespace TestPage.Chapter._12
 				"Data Source=localhost;Initial Catalog=testProcedure;User=TestProcedure.User;Password=YOUR_PASSWORD;");
 			myConnection2.Open();
 			System.Data.SqlClient.SqlCommand myCommand2; 
-			myCommand2= myConnection.CreateCommand();
+			myCommand2= myConnection2.CreateCommand();
 			myCommand2.CommandType=System.Data.CommandType.StoredProcedure;
 			myCommand2.CommandText="dbo.proc_SupperSelect";//存储过程的名称
 
@@ -42,6 +43,7 @@ namespace TestPage.Chapter._12
 			myAdapter2.Fill(myDataSet2);
 			DataGrid1.DataSource = myDataSet2;
 			DataGrid1.DataBind();
+			myConnection2.Close();
 		}
 
 		#region Web Form Designer generated code

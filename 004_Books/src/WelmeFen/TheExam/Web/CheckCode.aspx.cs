@@ -31,6 +31,10 @@ namespace WelmeFen.TheExam.Web
 			SolidBrush myBrush=new SolidBrush(Color.FromArgb(120,120,120));
 	    	graph.DrawString(code,f,myBrush,0,0);
 			bitmap.Save (ms,System.Drawing.Imaging.ImageFormat.Gif);
+			f.Dispose ();
+			myBrush.Dispose ();
+			graph.Dispose ();
+			bitmap.Dispose ();
 
 			Response.ClearContent();
 			Response.ContentType="image/gif";
