@@ -204,12 +204,10 @@ namespace WelmeFen.MyControls.Login
 		{
 			get
 			{
-				// The default returned here, 214,214,214 (#D6D6D6), differs from the designer
-				// DefaultValue "#e1e2e3", so the designer may treat the shown colour as
-				// non-default.
+				// The default returned here, 225,226,227, is the designer DefaultValue "#e1e2e3".
 				object color = ViewState["MyBackgroundColor"];
 				if(color == null)
-					return Color.FromArgb (214,214,214);
+					return Color.FromArgb (0xe1,0xe2,0xe3);
 				else
 					return (Color)color;
 			}
@@ -232,11 +230,10 @@ namespace WelmeFen.MyControls.Login
 		{
 			get
 			{
-				// The fallback 88,11,22 (#580B16) differs from the DefaultValue "#881122" given
-				// above.
+				// The fallback is the DefaultValue "#881122" given above.
 				object color = ViewState["MyForeColor"];
 				if(color == null)
-					return Color.FromArgb (88,11,22);
+					return Color.FromArgb (0x88,0x11,0x22);
 				else
 					return (Color)color;
 			}
@@ -287,7 +284,7 @@ namespace WelmeFen.MyControls.Login
 				object bw = ViewState["MyBorderWidth"];
 
 				if(bw == null)
-					return Unit.Pixel(2);
+					return Unit.Pixel(1);
 				else
 					return (Unit)bw;
 			}
@@ -602,9 +599,9 @@ namespace WelmeFen.MyControls.Login
 			RenderTrEnd(writer);
 			RenderTableEnd(writer);
 
-			// base.Render writes WebControl's own tag and contents after the table; the table's id
-			// is already ClientID, so duplicate ids can result.
-			base.Render(writer);		
+			// Only WebControl's contents follow the table: its own tag would repeat the table's id,
+			// ClientID.
+			base.RenderContents(writer);		
 
 		}
 		//绘制并返回绘制带配制效果的html代码.

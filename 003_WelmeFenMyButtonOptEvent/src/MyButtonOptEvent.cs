@@ -53,8 +53,8 @@ namespace WelmeFen.MyButtonOptEvent
 			writer.AddAttribute(HtmlTextWriterAttribute.Value, MyText);
 			writer.AddAttribute(HtmlTextWriterAttribute.Id, this.ClientID);
 			// The page uses the posted field name to find the control that gets
-			// RaisePostBackEvent, so the name must identify this control.
-			writer.AddAttribute(HtmlTextWriterAttribute.Name, this.ClientID);
+			// RaisePostBackEvent, so the name must be this control's UniqueID.
+			writer.AddAttribute(HtmlTextWriterAttribute.Name, this.UniqueID);
 		}
 		#endregion
 

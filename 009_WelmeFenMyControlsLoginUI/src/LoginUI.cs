@@ -46,8 +46,8 @@ namespace WelmeFen.MyControls.LoginUI
             get
             {
                 object o = ViewState["MyBackgroundColor"];
-                // This is the colour used when nothing has been stored in ViewState.
-                return o == null ? Color.FromArgb(0xd6, 0xd6, 0xd6) : (Color)o;
+                // This is the colour used when nothing has been stored in ViewState, the DefaultValue above.
+                return o == null ? Color.FromArgb(0xe1, 0xe2, 0xe3) : (Color)o;
             }
             set
             {
@@ -68,7 +68,7 @@ namespace WelmeFen.MyControls.LoginUI
             get
             {
                 object o = ViewState["MyForeColor"];
-                return o == null ? Color.FromArgb(0x58, 0x0b, 0x16) : (Color)o;
+                return o == null ? Color.FromArgb(0x88, 0x11, 0x22) : (Color)o;
             }
             set
             {
@@ -110,8 +110,8 @@ namespace WelmeFen.MyControls.LoginUI
             get
             {
                 object o = ViewState["MyBorderWidth"];
-                // When no width has been stored, the border is 2 pixels wide.
-                return o == null ? Unit.Pixel(2) : (Unit)o;
+                // When no width has been stored, the border is 1 pixel wide.
+                return o == null ? Unit.Pixel(1) : (Unit)o;
             }
             set
             {
@@ -201,6 +201,10 @@ namespace WelmeFen.MyControls.LoginUI
                 // With nothing in ViewState, the size is parsed from "12px" on every read.
                 return o == null ? FontUnit.Parse("12px") : ((FontUnit)o);
             }
+            set
+            {
+                ViewState["MyFontSize"] = value;
+            }
         }
         [
         Category("外观"),
@@ -258,7 +262,7 @@ namespace WelmeFen.MyControls.LoginUI
             {
                 object o = ViewState["PwdLabelName"];
 
-                return o == null ? "密码" : o.ToString();
+                return o == null ? "密码:" : o.ToString();
             }
 
             set
@@ -520,7 +524,7 @@ namespace WelmeFen.MyControls.LoginUI
             // AddAttribute HTML-encodes the value, so quotes or angle brackets in the button text
             // cannot break the attribute.
             writer.AddAttribute(HtmlTextWriterAttribute.Value, SubmitButtonText);
-            writer.AddAttribute(HtmlTextWriterAttribute.Type, "Button");
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "Submit");
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();        
         }
@@ -532,7 +536,7 @@ namespace WelmeFen.MyControls.LoginUI
             // Like the submit button, this takes its caption from a ViewState-backed property,
             // with the default used when none has been stored.
             writer.AddAttribute(HtmlTextWriterAttribute.Value, ClearButtonText);
-            writer.AddAttribute(HtmlTextWriterAttribute.Type, "Button");
+            writer.AddAttribute(HtmlTextWriterAttribute.Type, "Reset");
             writer.RenderBeginTag(HtmlTextWriterTag.Input);
             writer.RenderEndTag();
         }

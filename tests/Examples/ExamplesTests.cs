@@ -22,7 +22,10 @@ namespace Tests.Examples {
 			web.Get ( Web.Examples + "LoginUI.aspx" );
 			Assert.Contains ( "name=\"LoginUI1:UserName\"" , web.Html );
 			Assert.Contains ( "type=\"Password\"" , web.Html );
-			Assert.Contains ( "value=\"登录\"" , web.Html );
+			Assert.Contains ( "value=\"登录\" type=\"Submit\"" , web.Html );
+			Assert.Contains ( "value=\"重填\" type=\"Reset\"" , web.Html );
+			// 页面上设的字号
+			Assert.Contains ( "font-size:14px;" , web.Html );
 		}
 
 		[Fact]
