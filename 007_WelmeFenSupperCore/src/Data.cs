@@ -19,8 +19,7 @@ namespace WelmeFen.SupperCore {
 
         /// Open SqlConnection
         public void OpenConn () {
-            // Any failure to create or open the connection is swallowed, so a later CreateCommand
-            // on a null Conn throws in the caller.
+            // A failure to create or open the connection releases it and reaches the caller.
             try {
                 if ( Conn == null ) {
                     Conn = new SqlConnection ( DbConnectionString );
@@ -29,6 +28,8 @@ namespace WelmeFen.SupperCore {
                     Conn.Open ();
                 }
             } catch {
+                this.CloseConn ();
+                throw;
             }
         }
 
@@ -68,57 +69,56 @@ namespace WelmeFen.SupperCore {
         }
 
         /// <summary>
-        /// Opens, runs and closes its own connection each call, so Conn is null again afterwards.
+        /// Opens, runs and closes its own connection each call, so Conn is null again afterwards;
+        /// an error of the procedure reaches the caller after the connection is closed.
         /// </summary>
         public void ExecuteProcedure ( string procName , System.Data.SqlClient.SqlParameter[] param , out int returnValue ) {
             this.OpenConn ();
-            SqlCommand comm;
-            comm = Conn.CreateCommand ();
-            comm.CommandType = System.Data.CommandType.StoredProcedure;
-            comm.CommandText = procName;
-
-            this.BuildCommand ( param , comm );
-            this.BuildReturnCommand ( comm );
             try {
-                comm.ExecuteNonQuery ();
-            } catch {
-            }
+                SqlCommand comm;
+                comm = Conn.CreateCommand ();
+                comm.CommandType = System.Data.CommandType.StoredProcedure;
+                comm.CommandText = procName;
 
-            // Read after ExecuteNonQuery; if the call failed and was swallowed, the return
-            // parameter may hold no value and Convert.ToInt32 of DBNull throws here.
-            returnValue = Convert.ToInt32 ( comm.Parameters["ConfigSqlReturnValueName"].Value );
-            this.CloseConn ();
+                this.BuildCommand ( param , comm );
+                this.BuildReturnCommand ( comm );
+                comm.ExecuteNonQuery ();
+
+                // Read after ExecuteNonQuery, which has filled the return parameter.
+                returnValue = Convert.ToInt32 ( comm.Parameters["ConfigSqlReturnValueName"].Value );
+            } finally {
+                this.CloseConn ();
+            }
         }
 
         public void ExecuteProcedure ( string procName , System.Data.SqlClient.SqlParameter[] param , ref DataSet ds ) {
             this.OpenConn ();
-            SqlCommand comm;
-            comm = Conn.CreateCommand ();
-            comm.CommandText = procName;
-            comm.CommandType = System.Data.CommandType.StoredProcedure;
-            this.BuildCommand ( param , comm );
-            System.Data.SqlClient.SqlDataAdapter dap = new System.Data.SqlClient.SqlDataAdapter ( comm );
             try {
-                // Fill errors are swallowed, so ds may come back empty or partly filled with no
-                // sign of failure.
+                SqlCommand comm;
+                comm = Conn.CreateCommand ();
+                comm.CommandText = procName;
+                comm.CommandType = System.Data.CommandType.StoredProcedure;
+                this.BuildCommand ( param , comm );
+                System.Data.SqlClient.SqlDataAdapter dap = new System.Data.SqlClient.SqlDataAdapter ( comm );
+                // A Fill error reaches the caller.
                 dap.Fill ( ds );
-            } catch {
+            } finally {
+                this.CloseConn ();
             }
-            this.CloseConn ();
         }
 
         public object ExecuteProcedure ( string procName , System.Data.SqlClient.SqlParameter[] param ) {
             this.OpenConn ();
-            SqlCommand comm;
-            comm = Conn.CreateCommand ();
-            comm.CommandType = System.Data.CommandType.StoredProcedure;
-            comm.CommandText = procName;
-            this.BuildCommand ( param , comm );
             try {
+                SqlCommand comm;
+                comm = Conn.CreateCommand ();
+                comm.CommandType = System.Data.CommandType.StoredProcedure;
+                comm.CommandText = procName;
+                this.BuildCommand ( param , comm );
                 comm.ExecuteNonQuery ();
-            } catch {
+            } finally {
+                this.CloseConn ();
             }
-            this.CloseConn ();
             // Assumes the caller put the output parameter last; a null or empty param array throws
             // here after the connection is already closed.
             return param[param.Length - 1].Value;

@@ -81,10 +81,10 @@ namespace WelmeFen.SupperCore {
         }
 
         private static string EncodeScriptString ( string value ) {
-            // Escapes quotes, angle brackets and line breaks, including the two Unicode line
-            // separators, so the message stays one JavaScript string literal and cannot close the
-            // script tag.
-            return value.Replace ( "'" , "\\x27" ).Replace ( "\"" , "\\x22" ).Replace ( "<" , "\\x3c" ).Replace ( ">" , "\\x3e" ).Replace ( "\r" , "\\r" ).Replace ( "\n" , "\\n" ).Replace ( "\u2028" , "\\u2028" ).Replace ( "\u2029" , "\\u2029" );
+            // Escapes backslashes first, then quotes, angle brackets and line breaks, including
+            // the two Unicode line separators, so the message stays one JavaScript string literal
+            // and cannot close the script tag.
+            return value.Replace ( "\\" , "\\\\" ).Replace ( "'" , "\\x27" ).Replace ( "\"" , "\\x22" ).Replace ( "<" , "\\x3c" ).Replace ( ">" , "\\x3e" ).Replace ( "\r" , "\\r" ).Replace ( "\n" , "\\n" ).Replace ( "\u2028" , "\\u2028" ).Replace ( "\u2029" , "\\u2029" );
         }
 
         /// Pop a message window

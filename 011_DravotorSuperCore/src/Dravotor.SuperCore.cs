@@ -30,10 +30,9 @@ public class Data : IDataCore {
     public void OpenConn() {
         try {
             if (_conn == null) _conn = new SqlConnection(SqlConnStr);
-            // Open failures are swallowed; the first command created or run afterwards fails
-            // instead of this call.
+            // An open failure releases the connection and reaches the caller.
             if (_conn.State == System.Data.ConnectionState.Closed) _conn.Open();
-        } catch {}
+        } catch { CloseConn(); throw; }
     }
 
     public void CloseConn() {
@@ -63,43 +62,43 @@ public class Data : IDataCore {
 
     public void ExecuteProcedure(string procName, SqlParameter[] param, out int returnValue) {
         OpenConn();
-        SqlCommand comm = _conn.CreateCommand();
-        comm.CommandType = System.Data.CommandType.StoredProcedure;
-        comm.CommandText = procName;
-        BuildCommand(param, comm);
-        // Added after the caller's parameters, so it never becomes the last parameter a caller
-        // passes in.
-        BuildReturnCommand(comm);
-        // Exceptions from the procedure are swallowed, so a failed call is seen only through the
-        // return value read below.
-        try { comm.ExecuteNonQuery(); } catch {}
-        // The return value parameter is read even when execution failed; a DBNull value makes
-        // Convert.ToInt32 throw, while a null value converts to 0.
-        returnValue = System.Convert.ToInt32(comm.Parameters[ConfigCore.SqlReturnValueName].Value);
-        CloseConn();
+        try {
+            SqlCommand comm = _conn.CreateCommand();
+            comm.CommandType = System.Data.CommandType.StoredProcedure;
+            comm.CommandText = procName;
+            BuildCommand(param, comm);
+            // Added after the caller's parameters, so it never becomes the last parameter a caller
+            // passes in.
+            BuildReturnCommand(comm);
+            // An error of the procedure reaches the caller; the connection is closed either way.
+            comm.ExecuteNonQuery();
+            returnValue = System.Convert.ToInt32(comm.Parameters[ConfigCore.SqlReturnValueName].Value);
+        } finally { CloseConn(); }
     }
 
     public void ExecuteProcedure(string procName, SqlParameter[] param, ref DataSet ds) {
         OpenConn();
-        SqlCommand comm = _conn.CreateCommand();
-        comm.CommandText = procName;
-        comm.CommandType = System.Data.CommandType.StoredProcedure;
-        BuildCommand(param, comm);
-        SqlDataAdapter da = new SqlDataAdapter(comm);
-        // A failed fill is swallowed, leaving ds with whatever tables were filled before the
-        // error; ds must be non-null, since Fill is given no table it can create.
-        try { da.Fill(ds); } catch {}
-        CloseConn();
+        try {
+            SqlCommand comm = _conn.CreateCommand();
+            comm.CommandText = procName;
+            comm.CommandType = System.Data.CommandType.StoredProcedure;
+            BuildCommand(param, comm);
+            SqlDataAdapter da = new SqlDataAdapter(comm);
+            // A failed fill reaches the caller; ds must be non-null, since Fill is given no
+            // table it can create.
+            da.Fill(ds);
+        } finally { CloseConn(); }
     }
 
     public object ExecuteProcedure(string procName, SqlParameter[] param) {
         OpenConn();
-        SqlCommand comm = _conn.CreateCommand();
-        comm.CommandType = System.Data.CommandType.StoredProcedure;
-        comm.CommandText = procName;
-        BuildCommand(param, comm);
-        try { comm.ExecuteNonQuery(); } catch {}
-        CloseConn();
+        try {
+            SqlCommand comm = _conn.CreateCommand();
+            comm.CommandType = System.Data.CommandType.StoredProcedure;
+            comm.CommandText = procName;
+            BuildCommand(param, comm);
+            comm.ExecuteNonQuery();
+        } finally { CloseConn(); }
         // Returns the Value of the last element of param, so the output parameter must be placed
         // last; a null or empty param array throws here after the connection is already closed.
         return param[param.Length - 1].Value;

@@ -48,5 +48,19 @@ namespace Tests.Examples {
 			data.ExecuteProcedure ( "Proc_NS_Type_GetTypeListAll" , null , ref ds );
 			Assert.Contains ( ds.Tables[0].Rows.Cast<DataRow> () , r => (string) r["TypeName"] == "国际新闻" );
 		}
+
+		/// <summary>
+		/// 过程出错、连不上数据库都抛给调用者
+		/// </summary>
+		[Fact]
+		public void SuperCoreData_ErrorsReachTheCaller () {
+			var data = new Dravotor.SuperCore.Data ( "Data Source=localhost;Initial Catalog=NewsSystem;User=sa;Password=;" );
+			int rtn;
+			var ds = new DataSet ();
+			Assert.Throws<SqlException> ( () => data.ExecuteProcedure ( "Proc_NS_NoSuchProc" , null , out rtn ) );
+			Assert.Throws<SqlException> ( () => data.ExecuteProcedure ( "Proc_NS_NoSuchProc" , null , ref ds ) );
+			Assert.Throws<SqlException> ( () => data.ExecuteProcedure ( "Proc_NS_NoSuchProc" , new[] { new SqlParameter ( "@a" , 1 ) } ) );
+			Assert.Throws<SqlException> ( () => new Dravotor.SuperCore.Data ( "Data Source=localhost,1;Connect Timeout=1;User=sa;Password=;" ).ExecuteProcedure ( "Proc_NS_Type_GetTypeListAll" , null , ref ds ) );
+		}
 	}
 }

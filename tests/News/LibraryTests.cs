@@ -1,4 +1,6 @@
 using System;
+using System.Data;
+using System.Data.SqlClient;
 using System.Linq;
 using WelmeFen.NS.News;
 using Xunit;
@@ -69,6 +71,21 @@ namespace Tests.News {
 			var id = Add ( "标题" , "k" , true );
 			Assert.Equal ( id , new Data ().FullDataBaseSearchNotInRecyle ( "正文标" , type , true ).Rows[0]["NewsID"].ToString () );
 			Assert.Null ( new Data ().FullDataBaseSearchNotInRecyle ( "没有的词" , type , true ) );
+		}
+
+		/// <summary>
+		/// 007 的 ExecuteProcedure（经 008 DataCore）：过程出错、连不上数据库都抛给调用者
+		/// </summary>
+		[Fact]
+		public void SupperCoreData_ErrorsReachTheCaller () {
+			var core = new WelmeFen.NS.BaseClass.DataCore ();
+			int rtn;
+			var ds = new DataSet ();
+			Assert.Throws<SqlException> ( () => core.ExecuteProcedure ( "Proc_NS_NoSuchProc" , null , out rtn ) );
+			Assert.Throws<SqlException> ( () => core.ExecuteProcedure ( "Proc_NS_NoSuchProc" , null , ref ds ) );
+			Assert.Throws<SqlException> ( () => core.ExecuteProcedure ( "Proc_NS_NoSuchProc" , new[] { new SqlParameter ( "@a" , 1 ) } ) );
+			Assert.Null ( core.Conn );
+			Assert.Throws<SqlException> ( () => new WelmeFen.NS.BaseClass.DataCore ( "Data Source=localhost,1;Connect Timeout=1;Initial Catalog=NewsSystem;User=sa;Password=;" ).ExecuteProcedure ( "Proc_NS_Type_GetTypeListAll" , null , ref ds ) );
 		}
 	}
 }
