@@ -43,8 +43,9 @@ namespace WelmeFen.NS.News
 		/// <returns>稿件编号</returns>
 		public int Add(string TypeID, string UserID,string TemplateId,string Title,string Content,string KeyWords,string From)
 		{
-			string result=Regex.Replace(Content,"<.|/>","");
-			result=Regex.Replace(result,@"^(?!.*<\/>).*","");
+			//字数：去掉标记与空白后的字符数
+			string result=Regex.Replace(Content,"<[^>]*>","");
+			result=Regex.Replace(result,@"\s","");
 			int length=result.Length;
 			
 			SqlParameter[] param = new SqlParameter[]

@@ -27,6 +27,11 @@ namespace Tests.News {
 			Assert.Contains ( "用户名含有非法信息！" , Web.NewsLogin ( "ad min" , "admin" ).Html );
 			Assert.EndsWith ( "/Manage/Default.aspx" , Web.NewsLogin ( "admin" , "admin" ).Url );
 			Assert.Contains ( "您好,admin!<br>您的身份是:系统管理员" , Web.NewsLogin ( "admin" , "admin" , "Manage/Welcome.aspx" ).Html );
+			// 别的站点的 PreViewPage：登陆后仍到管理首页
+			var other = new Web ( false );
+			other.Get ( Web.News + "Passport/UserLogin.aspx?PreViewPage=http://elsewhere.invalid/" );
+			other.Post ( new Dictionary<string , string> { { "Login1:UserName" , "admin" } , { "Login1:UserPwd" , "admin" } } , target: "Login1" , argument: "Login" );
+			Assert.EndsWith ( "/Manage/Default.aspx" , other.Response.Headers.Location.ToString () );
 			var web = new Web ();
 			web.Get ( Web.News + "Passport/UserLogin.aspx" );
 			web.Post ( new Dictionary<string , string> { { "Login1:UserName" , "admin" } , { "Login1:UserPwd" , "admin" } } , target: "Login1" , argument: "Clear" );
@@ -38,7 +43,7 @@ namespace Tests.News {
 		public void Security_LoginPageWithPreViewPage_AndEachLevel () {
 			var web = new Web ();
 			web.Get ( Web.News + "Manage/AddType.aspx" );
-			Assert.Contains ( "/Passport/UserLogin.aspx?PreViewPage=" + Web.News + "Manage/AddType.aspx" , web.Url );
+			Assert.Contains ( "/Passport/UserLogin.aspx?PreViewPage=" + Web.News + "Manage/AddType.aspx" , System.Web.HttpUtility.UrlDecode ( web.Url ) );
 			web.Post ( new Dictionary<string , string> { { "Login1:UserName" , NewUser ( "2" ) } , { "Login1:UserPwd" , "pwd" } } , target: "Login1" , argument: "Login" );
 			Assert.Contains ( "权限不够！要求是管理员." , web.Html );
 			Assert.Contains ( "权限不够！要求是管理员或者新闻审查员." , web.Get ( Web.News + "Manage/Censor.aspx" ) );

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Data.SqlClient;
 using System.IO;
 using System.Net;
 using System.Text.RegularExpressions;
@@ -91,6 +92,10 @@ namespace Tests.News {
 			Assert.Equal ( "标题图" + k , a.GetTitlePics ( id ).Rows[0]["TitlePictureName"] );
 			Assert.Equal ( "正文图" + k , a.GetContentPics ( id ).Rows[0]["ContentPictureName"] );
 			Assert.Equal ( "附件" + k , a.GetAttaches ( id ).Rows[0]["AttachName"] );
+			// 字数：正文去掉标记后的字符数
+			var news = new WelmeFen.NS.News.Business ( id );
+			news.Init ();
+			Assert.Equal ( ( "正文" + k ).Length.ToString () , news.Words );
 			// 从有模板的栏目换到没有模板的栏目：模板列表随之清空，不能提交
 			var none = "栏目" + Web.Unique ();
 			a.AddType ( none );
@@ -116,6 +121,19 @@ namespace Tests.News {
 			Assert.Contains ( "附件名不能为空！" , web.Html );
 			web.Post ( new Dictionary<string , string> { { "txtAttachName" , "附件" } } , "btnUploadAttach" , files: none );
 			Assert.Contains ( "必须上传文件！" , web.Html );
+			web.Post ( new Dictionary<string , string> { { "txtAttachName" , "页" } } , "btnUploadAttach" , files: new Dictionary<string , byte[]> { { "fileAttach|a.aspx|text/plain" , new byte[] { 65 } } } );
+			Assert.Contains ( "附件不能是服务器执行的文件！" , web.Html );
+			// 接连上传的两个附件存成两个文件
+			var k = Web.Unique ();
+			foreach ( var n in new[] { "甲" , "乙" } )
+				web.Post ( new Dictionary<string , string> { { "txtAttachName" , n + k } } , "btnUploadAttach" , files: new Dictionary<string , byte[]> { { "fileAttach|a.txt|text/plain" , new byte[] { 65 } } } );
+			using ( var conn = new SqlConnection ( "Data Source=localhost;Initial Catalog=NewsSystem;User=sa;Password=;" ) ) {
+				conn.Open ();
+				var comm = new SqlCommand ( "Select Count(Distinct AttachPath) From NS_Attach Where AttachName In (@a,@b)" , conn );
+				comm.Parameters.AddWithValue ( "@a" , "甲" + k );
+				comm.Parameters.AddWithValue ( "@b" , "乙" + k );
+				Assert.Equal ( 2 , Convert.ToInt32 ( comm.ExecuteScalar () ) );
+			}
 		}
 
 		static string Select ( Web web , string id ) {

@@ -149,9 +149,9 @@ namespace WelmeFen.NS.Web.Manage
 				return;
 			}
 
-			string NewFileName	=	System.DateTime.Now.ToString("yyy-MM-dd hh-mm-ss")+".jpg";//获得新文件名
+			string NewFileName	=	System.DateTime.Now.ToString("yyy-MM-dd HH-mm-ss-fffffff")+".jpg";//获得新文件名
 			string pathToSave	=	Server.MapPath(Config.TitlePictureForder)+NewFileName;//存储图片
-			string strTitlePicName	=	this.txtTitlePicName.Text;
+			string strTitlePicName	=	this.txtTitlePicName.Text.Replace("*","＊");//*用来分隔各个名字
 
 			if(this.UploadImage(this.fileTitlePic,pathToSave,ConfigCore.TitlePicWidth))
 			{
@@ -192,9 +192,9 @@ namespace WelmeFen.NS.Web.Manage
 				return;
 			}
 			
-			string NewFileName	=	System.DateTime.Now.ToString("yyy-MM-dd hh-mm-ss")+".jpg";//获得新文件名
+			string NewFileName	=	System.DateTime.Now.ToString("yyy-MM-dd HH-mm-ss-fffffff")+".jpg";//获得新文件名
 			string pathToSave	=	Server.MapPath(Config.ContentPictureForder)+NewFileName;//存储图片
-			string strContentPicName	=	this.txtContentPicName.Text;
+			string strContentPicName	=	this.txtContentPicName.Text.Replace("*","＊");//*用来分隔各个名字
 
 			if(this.UploadImage(this.fileContentPic,pathToSave,ConfigCore.ContentPicWidth))
 			{
@@ -235,9 +235,15 @@ namespace WelmeFen.NS.Web.Manage
 
 				Data data=new Data();
 				FileInfo myUploadedFile		=	new FileInfo(this.fileAttach.PostedFile.FileName);
-				string	newFileName			=	System.DateTime.Now.ToString("yyy-MM-dd hh-mm-ss")+myUploadedFile.Extension;//获得新文件名
+				string	newFileName			=	System.DateTime.Now.ToString("yyy-MM-dd HH-mm-ss-fffffff")+myUploadedFile.Extension;//获得新文件名
 				string	pathToSave			=	Server.MapPath(Config.AttachForder)+newFileName;//存储附件
-				string	strAttachName		=	this.txtAttachName.Text;
+				string	strAttachName		=	this.txtAttachName.Text.Replace("*","＊");//*用来分隔各个名字
+				// 服务器会执行的文件不收
+				if(Array.IndexOf(new string[]{".aspx",".asmx",".ashx",".asax",".ascx",".axd",".soap",".rem",".svc",".config",".asp"},myUploadedFile.Extension.ToLower())>=0)
+				{
+					this.PopMsg("附件不能是服务器执行的文件！");
+					return;
+				}
 
 				this.fileAttach.PostedFile.SaveAs(pathToSave);
 				string	strAttachId		=	data.AddAttach("0",strAttachName,newFileName).ToString();
@@ -279,11 +285,20 @@ namespace WelmeFen.NS.Web.Manage
 			//1.取得服务器的相对地址"/Webbbs/";
 			string	SERVER_PATH = WelmeFen.SupperCore.Config.DomainName;
 			
-			//2.加载来自客户端的图片
-			System.Drawing.Image orgImage = System.Drawing.Image.FromStream(file.PostedFile.InputStream);
+			//2.加载来自客户端的图片，不是图片时返回false
+			System.Drawing.Image orgImage;
+			try
+			{
+				orgImage = System.Drawing.Image.FromStream(file.PostedFile.InputStream);
+			}
+			catch(ArgumentException)
+			{
+				return false;
+			}
 			//3.根据原图尺寸，按要求转换成一定尺寸的图片
 			MyImage mImage=new MyImage();
 			mImage.ToThumbnailImageAndSave(orgImage, width, SERVER_PATH, pathToSave);
+			orgImage.Dispose();
 			return true;
 		}
 

@@ -67,7 +67,7 @@ namespace WelmeFen.NS.Web.Manage
 		{
 			if(this.ddl_type.SelectedItem.Text.Trim()!="")
 			{
-				string NewFileName=System.DateTime.Now.ToString("yyy-MM-dd hh-mm-ss")+".htm";//获得新文件名
+				string NewFileName=System.DateTime.Now.ToString("yyy-MM-dd HH-mm-ss-fffffff")+".htm";//获得新文件名
 				string pathToSave=Server.MapPath(Config.TemplatesForder)+NewFileName;//存储文件
 				try
 				{
@@ -84,6 +84,8 @@ namespace WelmeFen.NS.Web.Manage
 							this.PopMsgNew("上传成功！","AddTemplate.aspx");
 							return;
 						}
+						System.IO.File.Delete(pathToSave);
+						this.PopMsgNew("数据库注册失败.","AddTemplate.aspx");
 					}
 					else// 直接报错，不作进一步的处理了
 					{

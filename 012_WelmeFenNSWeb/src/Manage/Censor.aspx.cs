@@ -225,12 +225,14 @@ namespace WelmeFen.NS.Web.Manage
 
 		private void drplst_Pass_SelectedIndexChanged(object sender, System.EventArgs e)
 		{
-			if (btn_Pass.Visible)
+			// 已审核或在回收站里：不能通过；只有不在回收站里的才能刷新
+			bool inRecycle=(drplst_del.SelectedValue=="已删除");
+			if (drplst_Pass.SelectedIndex==0 || inRecycle)
 			{
 				this.lblGrade.Visible=false;
 				this.ddlGrade.Visible=false;
 				this.btn_Pass.Visible=false;
-				this.btnRefresh.Visible=true;
+				this.btnRefresh.Visible=!inRecycle;
 			}
 			else
 			{

@@ -31,7 +31,9 @@ namespace WelmeFen.NS.Web.Passport
 			}
 			set
 			{
-				if (value==null)
+				// 只转到本站的页：别的站点的地址也转到管理首页
+				Uri aim;
+				if (value==null || !Uri.TryCreate(Request.Url,value,out aim) || aim.Authority!=Request.Url.Authority)
 					this.aimUrl="../Manage/Default.aspx";
 				else
 					this.aimUrl=value;

@@ -112,8 +112,7 @@ namespace WelmeFen.NS.Web.UserControls
 			return ltxt+txt+rtxt;
 		}
 		/// <summary>
-		/// Returns the text between the first '&gt;' and the next '&lt;'; the input must contain a
-		/// closing tag after the opening one.
+		/// Returns the text between the first '&gt;' and the next '&lt;' (or the end of the text).
 		/// </summary>
 		public string Respace(string txt)
 		{
@@ -122,6 +121,8 @@ namespace WelmeFen.NS.Web.UserControls
 				int idx=txt.IndexOf(">");
 				txt=txt.Substring(idx+1,txt.Length-idx-1);
                 idx = txt.IndexOf("<");
+				if(idx<0)	//没有结束标记
+					idx=txt.Length;
 				txt=txt.Substring(0,idx);
 			}
 			return txt;
@@ -140,6 +141,8 @@ namespace WelmeFen.NS.Web.UserControls
 				ltxt=txt.Substring(0,idx+1);
 				txt=txt.Substring(idx+1,txt.Length-idx-1);
                 idx = txt.IndexOf("<");
+				if(idx<0)	//没有结束标记
+					idx=txt.Length;
 				rtxt=txt.Substring(idx,txt.Length-idx);
 				txt=txt.Substring(0,idx);
 			}

@@ -21,7 +21,7 @@ namespace WelmeFen.NS.Web.UserControls
 			if(obj==null)
 			{
 				string parm=UrlBase+"/Passport/UserLogin.aspx?PreViewPage=";
-				parm=parm+Request.Url;
+				parm=parm+Server.UrlEncode(Request.Url.ToString());
 				Response.Redirect(parm,true);
 			}
 			else

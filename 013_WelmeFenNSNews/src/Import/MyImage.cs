@@ -29,15 +29,26 @@ namespace WelmeFen.NS.News.Import
             int fontsize = w > 120 ? 14 : 10;
             Bitmap bt = new Bitmap(newmg);
             Graphics g = Graphics.FromImage(bt);
-            g.DrawString(Sign, new Font("Courier New", fontsize), new SolidBrush(Color.Red), 0, h - 20);
+            Font font = new Font("Courier New", fontsize);
+            SolidBrush brush = new SolidBrush(Color.Red);
+            g.DrawString(Sign, font, brush, 0, h - 20);
             try
             {
                 bt.Save(PathToSave, System.Drawing.Imaging.
                    ImageFormat.Jpeg);
             }
-            catch
+            catch (Exception e)
             {
-                throw new System.Exception("上传图片失败！");
+                throw new System.Exception("上传图片失败！", e);
+            }
+            finally
+            {
+                font.Dispose();
+                brush.Dispose();
+                g.Dispose();
+                bt.Dispose();
+                if (newmg != OldImage)
+                    newmg.Dispose();
             }
         }
         private bool ThumbnailCallback()
