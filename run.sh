@@ -104,7 +104,7 @@ site() {
 
 case "${1:-}" in
 	build) build ;;
-	books) site books 004_Books/src "${2:-8081}" ;;
+	books) site books Books/src "${2:-8081}" ;;
 	news) site news 012_WelmeFenNSWeb/src "${2:-8082}" ;;
 	examples) site examples examples "${2:-8083}" ;;
 	db) start_db; echo "db: 127.0.0.1:1433"; wait ;;
@@ -114,7 +114,7 @@ case "${1:-}" in
 		dotnet build tests -nologo -v q -clp:ErrorsOnly || exit 1
 		rm -rf "$RUN/mariadb"
 		start_db
-		start_site books 004_Books/src 8081
+		start_site books Books/src 8081
 		start_site news 012_WelmeFenNSWeb/src 8082
 		[ -d examples ] && start_site examples examples 8083
 		mono "$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -parallel none "${@:2}" | tee "$RUN/xunit.log"
