@@ -105,7 +105,7 @@ site() {
 case "${1:-}" in
 	build) build ;;
 	books) site books Books/src "${2:-8081}" ;;
-	news) site news 012_WelmeFenNSWeb/src "${2:-8082}" ;;
+	news) site news WelmeFen.NS.Web/src "${2:-8082}" ;;
 	examples) site examples examples "${2:-8083}" ;;
 	db) start_db; echo "db: 127.0.0.1:1433"; wait ;;
 	serve) start_site "$2" "$3" "$4"; wait ;;
@@ -115,7 +115,7 @@ case "${1:-}" in
 		rm -rf "$RUN/mariadb"
 		start_db
 		start_site books Books/src 8081
-		start_site news 012_WelmeFenNSWeb/src 8082
+		start_site news WelmeFen.NS.Web/src 8082
 		[ -d examples ] && start_site examples examples 8083
 		mono "$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe" tests/bin/Tests.dll -parallel none "${@:2}" | tee "$RUN/xunit.log"
 		rc=${PIPESTATUS[0]}
