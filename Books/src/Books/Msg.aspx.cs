@@ -100,10 +100,10 @@ namespace Books
 
 		private bool GetMsgState(string msgID)
 		{
-			int flag=-1;
+			int returnValue=-1;
 			SqlParameter[] param ={new SqlParameter("@Msg_ID",msgID)};
-			base.ExecuteProcedure("proc_Books_Msg_ExistsReply",param,ref flag);
-			if(flag <=0)
+			base.ExecuteProcedure("proc_Books_Msg_ExistsReply",param,ref returnValue);
+			if(returnValue <=0)
 				return false;
 			return true;
 		}
@@ -186,24 +186,24 @@ namespace Books
 		}
 		private bool UpdateMsg(string MsgID,string MsgName,string MsgContent)
 		{
-			int flag=-1;
+			int returnValue=-1;
 			SqlParameter[] param ={
 									  new SqlParameter("@Msg_ID",MsgID),
 									  new SqlParameter("@Msg_Name",MsgName),
 									  new SqlParameter("@Msg_Content",MsgContent)
 								  };
-			base.ExecuteProcedure("proc_Books_Msg_UpdateMsg",param,ref flag);
-			if(flag <=0)
+			base.ExecuteProcedure("proc_Books_Msg_UpdateMsg",param,ref returnValue);
+			if(returnValue <=0)
 				return false;
 			return true;
 		}
 
 		private bool DeleteMsg(string MsgID)
 		{
-			int flag=-1;
+			int returnValue=-1;
 			SqlParameter[] param ={new SqlParameter("@Msg_ID",MsgID)};
-			base.ExecuteProcedure("proc_Books_Msg_DeleteMsg",param,ref flag);
-			if(flag <=0)
+			base.ExecuteProcedure("proc_Books_Msg_DeleteMsg",param,ref returnValue);
+			if(returnValue <=0)
 				return false;
 			return true;
 		}

@@ -110,10 +110,10 @@ namespace Books
 				this.FilterScript(ref name);
 				string content=txt_content.Text.Trim();
 				this.FilterScript(ref content);
-				int flag=-1;
+				int returnValue=-1;
 				SqlParameter[] param   ={new SqlParameter("@Msg_Name",name),new SqlParameter("@Msg_Content",content)};
-				this.ExecuteProcedure("proc_Books_Msg_CreateNewMsg",param,ref flag);
-				if(flag<=0)
+				this.ExecuteProcedure("proc_Books_Msg_CreateNewMsg",param,ref returnValue);
+				if(returnValue<=0)
 				{
 					PopMsg("留言失败");
 					Response.Redirect("Msg.aspx");
@@ -142,9 +142,9 @@ namespace Books
 						return;
 					}
 					SqlParameter[] param  ={new SqlParameter("@Msg_ID",MsgID),new SqlParameter("@Reply_Content",content)};
-					int flags=-1;	
-					this.ExecuteProcedure("proc_Books_Reply_CreateNewReply",param,ref flags);
-					if(flags<=0)
+					int returnValue=-1;	
+					this.ExecuteProcedure("proc_Books_Reply_CreateNewReply",param,ref returnValue);
+					if(returnValue<=0)
 					{
 						PopMsg("回复失败");
 						Response.Redirect("Msg.aspx");

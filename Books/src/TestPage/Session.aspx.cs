@@ -15,7 +15,7 @@ namespace TestPage
 				return;
       
 			//存储成功后，获取对象步骤如下;
-			string aStr=Session["UserName"].ToString();	//取得Session对象
+			string userName=Session["UserName"].ToString();	//取得Session对象
 			
 			//检测是否已经有"UserPwd"的Key
 			if (Session["UserPwd"] == null) 

@@ -14,8 +14,8 @@ namespace Books.Chapter15
 		{
 			get
 			{
-				object obj=this.ViewState["RefUrl"];
-				return (obj==null)?"WebForm1.aspx":obj.ToString();
+				object savedUrl=this.ViewState["RefUrl"];
+				return (savedUrl==null)?"WebForm1.aspx":savedUrl.ToString();
 			}
 			set
 			{
