@@ -21,7 +21,7 @@ namespace WelmeFen.NS.Assistance
         int AddContentPic(string NewsID, string PicName, string PicPath);
         int SetContentPic(string NewsID, string ContentPicIDs);
         DataTable GetContentPics(string NewsID);
-        int DeleteContentPic(string CommentPicID);
+        int DeleteContentPic(string ContentPicID);
 
         //添加附件 2012-01-01
         int AddAttach(string NewsID, string AttachName, string AttachPath);
@@ -182,13 +182,12 @@ namespace WelmeFen.NS.Assistance
         }
 
         //删除某个内容图片
-        public int DeleteContentPic(string CommentPicID)
+        public int DeleteContentPic(string ContentPicID)
         {
-            // The C# parameter is named CommentPicID, but it is bound to @ContentPicID. The SQL
-            // parameter name is what the procedure matches on, so renaming the argument does not
-            // affect the call.
+            // The ID is bound to @ContentPicID; the SQL parameter name is what the procedure
+            // matches on.
             SqlParameter[] s = new SqlParameter[]{
-                new SqlParameter("@ContentPicID",CommentPicID)
+                new SqlParameter("@ContentPicID",ContentPicID)
             };
             int rtn;
             this.ExecuteProcedure("Proc_NS_ContentPicture_DeleteContentPic", s, out rtn);
