@@ -11,11 +11,11 @@ namespace WelmeFen.SupperCore {
             // Falls back to a fixed default name when the CompanyName setting is absent, so
             // callers never get null.
             get {
-                Object a = ConfigurationSettings.AppSettings["CompanyName"];
-                if ( a == null ) {
+                Object setting = ConfigurationSettings.AppSettings["CompanyName"];
+                if ( setting == null ) {
                     return "ExampleCorp";
                 } else {
-                    return a.ToString();
+                    return setting.ToString();
                 }
             }
         }
@@ -25,11 +25,11 @@ namespace WelmeFen.SupperCore {
             // Same pattern as CompanyName: a missing DomainName setting yields the default host
             // rather than null.
             get {
-                Object a = ConfigurationSettings.AppSettings["DomainName"];
-                if ( a == null ) {
+                Object setting = ConfigurationSettings.AppSettings["DomainName"];
+                if ( setting == null ) {
                     return "www.examplecorp.example";
                 } else {
-                    return a.ToString();
+                    return setting.ToString();
                 }
             }
         }
