@@ -67,7 +67,7 @@ namespace WelmeFen.NS.BaseClass
 				{
 					// This constructor takes DbType as the value. Only the name and Value carry
 					// over, so the type is inferred from Value.
-					FinalPrams[i]=new System.Data.SqlClient.SqlParameter (p.ParameterName , (object)p.DbType );
+					FinalPrams[i]=new System.Data.SqlClient.SqlParameter (p.ParameterName , p.DbType );
 					FinalPrams[i].Value =p.Value;
 					i++;
 				}
