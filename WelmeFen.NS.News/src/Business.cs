@@ -303,16 +303,16 @@ namespace WelmeFen.NS.News
 			#endregion
 			// 根据图片"Data.GetContentPics(this.NewsID)"以及"相对路径"创建"ImageString"
 
-			#region 构造RealNews
-			string RealNews = null;
+			#region 构造RelationNews
+			string RelationNews = null;
 			dt = GetRelationNews();
 			if (dt != null)//如果不为空
 			{
 				foreach (DataRow dr in dt.Rows)
 				{
-					RealNews += "<a target='_blank' href ='" + HttpUtility.HtmlAttributeEncode("../" + dr["NewsUrl"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["Newstitle"].ToString()) + "</a><br>";
+					RelationNews += "<a target='_blank' href ='" + HttpUtility.HtmlAttributeEncode("../" + dr["NewsUrl"].ToString()) + "'>" + HttpUtility.HtmlEncode(dr["Newstitle"].ToString()) + "</a><br>";
 				}
-				RealNews = RealNews.Substring(0, RealNews.Length - 4);//去掉最后的<br>
+				RelationNews = RelationNews.Substring(0, RelationNews.Length - 4);//去掉最后的<br>
 			}
 			#endregion
 
@@ -346,7 +346,7 @@ namespace WelmeFen.NS.News
 			MyString = MyString.Replace("$ID$", HttpUtility.HtmlEncode(this.NewsID));
 			MyString = MyString.Replace("$TypeName$", HttpUtility.HtmlEncode(this.TypeName));
 			MyString = MyString.Replace("$ContentPics$", ImageString);
-			MyString = MyString.Replace("$RelationNews$", RealNews);
+			MyString = MyString.Replace("$RelationNews$", RelationNews);
 			MyString = MyString.Replace("$PostComment$", PostString);
 			MyString = MyString.Replace("$ShowComment$", ShowString);
 			MyString = MyString.Replace("$Attaches$", Attachments);

@@ -44,9 +44,9 @@ namespace WelmeFen.NS.News
 		public int Add(string TypeID, string UserID,string TemplateId,string Title,string Content,string KeyWords,string From)
 		{
 			//字数：去掉标记与空白后的字符数
-			string result=Regex.Replace(Content,"<[^>]*>","");
-			result=Regex.Replace(result,@"\s","");
-			int length=result.Length;
+			string text=Regex.Replace(Content,"<[^>]*>","");
+			text=Regex.Replace(text,@"\s","");
+			int length=text.Length;
 			
 			SqlParameter[] param = new SqlParameter[]
 					{
@@ -59,9 +59,9 @@ namespace WelmeFen.NS.News
 						new SqlParameter("@From", From),
 						new SqlParameter("@Words",length)
 					};
-			int result2 = 0;
-			ExecuteProcedure("Proc_NS_News_InsertNews", param, out result2);//可以利用result2来做成功或者失败的返回值
-			return result2;
+			int result = 0;
+			ExecuteProcedure("Proc_NS_News_InsertNews", param, out result);//可以利用result来做成功或者失败的返回值
+			return result;
 		}
 		
 

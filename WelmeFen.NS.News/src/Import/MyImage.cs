@@ -15,9 +15,9 @@ namespace WelmeFen.NS.News.Import
             Image newmg;
             if (Width < OldImage.Width)
             {
-                float pp = Convert.ToSingle(OldImage.Height) / Convert.ToSingle(OldImage.Width);
+                float ratio = Convert.ToSingle(OldImage.Height) / Convert.ToSingle(OldImage.Width);
                 w = Width;
-                h = Convert.ToInt32(Width * pp);
+                h = Convert.ToInt32(Width * ratio);
                 newmg = OldImage.GetThumbnailImage(w, h, new Image.GetThumbnailImageAbort(ThumbnailCallback), IntPtr.Zero);
             }
             else
