@@ -10,7 +10,6 @@ using WelmeFen.NS.BaseClass;
 using WelmeFen.NS.News;
 using WelmeFen.NS.Assistance;
 using WelmeFen.NS.News.Import;
-using WelmeFen.NS.Assistance;
 using Data = WelmeFen.NS.Assistance.Data;
 using Config = WelmeFen.NS.News.Config;
 
@@ -93,10 +92,10 @@ namespace WelmeFen.NS.Web.Manage
 						return;
 					}
 				}
-				catch(Exception e12)
+				catch(Exception ex)
 				{
 					System.IO.File.Delete(pathToSave);
-					this.PopMsgNew(e12.Message,"AddTemplate.aspx");
+					this.PopMsgNew(ex.Message,"AddTemplate.aspx");
 				}
 			}
 			else

@@ -8,7 +8,6 @@ using WelmeFen.NS.BaseClass;
 using WelmeFen.NS.News;
 using WelmeFen.NS.Assistance;
 using WelmeFen.NS.News.Import;
-using WelmeFen.NS.Assistance;
 using Data = WelmeFen.NS.Assistance.Data;
 
 namespace WelmeFen.NS.Web.Manage
