@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests.News {
 	/// <summary>
-	/// 006 Assistance.Data 中原先返回固定值的成员，与 008 的 GetCurrentUrl：直接调类库
+	/// WelmeFen.NS.Assistance 的 Data 中原先返回固定值的成员，与 WelmeFen.NS.BaseClass 的 GetCurrentUrl：直接调类库
 	/// </summary>
 	public class AssistanceTests {
 		readonly Data a = new Data ();

@@ -7,7 +7,7 @@ using Xunit;
 
 namespace Tests.News {
 	/// <summary>
-	/// 没有页调用的 013 成员与分页规则：直接调类库（NewsSystem 数据库）
+	/// 没有页调用的 WelmeFen.NS.News 成员与分页规则：直接调类库（NewsSystem 数据库）
 	/// </summary>
 	public class LibraryTests {
 		readonly string type = "栏目" + Web.Unique ();
@@ -74,7 +74,7 @@ namespace Tests.News {
 		}
 
 		/// <summary>
-		/// 007 的 ExecuteProcedure（经 008 DataCore）：过程出错、连不上数据库都抛给调用者
+		/// WelmeFen.SupperCore 的 ExecuteProcedure（经 WelmeFen.NS.BaseClass 的 DataCore）：过程出错、连不上数据库都抛给调用者
 		/// </summary>
 		[Fact]
 		public void SupperCoreData_ErrorsReachTheCaller () {
